@@ -8,6 +8,10 @@ namespace Host
 		public static void Register ()
 		{
 			Engine.RegisterScene ("startScene", StartScene);
+			Engine.RegisterScene ("menuScene", MenuScene);
+			Engine.RegisterScene ("mapScene", MapScene);
+			Engine.RegisterScene ("mainScene", MainScene);
+			Engine.RegisterScene ("maincoScene", MaincoScene);
 		}
 	}
 }

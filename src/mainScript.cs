@@ -45,14 +45,18 @@ public class mainScript : MonoBehaviour {
 		PlayGameServices.submitScore (leaderboardid, score);
 	}
 
-	// The callers already require level 4 or beyond; the dialog is not shown twice at once.
+	// The callers already require level 4 or beyond; the dialog shows once a launch, which leaves
+	// later results to the rating prompt.
+	static bool recommended;
+
 	public static bool checkForRecommendation () {
-		return !showingRecco;
+		return !recommended;
 	}
 
 	public void showRecommendation () {
 		recommendationDialog.SetActive (true);
 		showingRecco = true;
+		recommended = true;
 	}
 
 	// The dialog's No/OK button, and the Back key while it shows.

@@ -1,0 +1,12 @@
+// maincoScene.
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static void MaincoScene ()
+		{
+		}
+	}
+}

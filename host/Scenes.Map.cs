@@ -1,0 +1,12 @@
+// mapScene.
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static void MapScene ()
+		{
+		}
+	}
+}

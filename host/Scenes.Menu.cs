@@ -1,0 +1,12 @@
+// menuScene.
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static void MenuScene ()
+		{
+		}
+	}
+}
