@@ -343,7 +343,7 @@ public class menuScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("FIRSTLAUNCHPERMISSION")==1){
 				Debug.Log("Not inside first launch permission");
 				if(PlayerPrefs.GetInt("PERMWINSTREAK")>=2
-					|| PlayerPrefs.GetInt("PERMENDLESSCOUNTER") >=5){
+					|| PlayerPrefs.GetInt("ENDLESSCOUNTERFORPERM") >=5){
                     Debug.Log("Showing because winstreak is greater than 2 or endless counter is greater than 5");
 					showpopup();
 				}
@@ -1179,9 +1179,7 @@ public class menuScript : MonoBehaviour {
 				//achievement 2 not completed
 				totalstars = totalstars + 4;
 				PlayerPrefs.SetInt("Totalstarsingame", totalstars);
-				// Totalstarsforachievements is raised separately from the spendable total, by the
-				// amount written here.
-				totalstarsforachvments = totalstarsforachvments + 2;
+				totalstarsforachvments = totalstarsforachvments + 4;
 				PlayerPrefs.SetInt("Totalstarsforachievements", totalstarsforachvments);
 				total_stars.text = totalstars.ToString();
 				PlayerPrefs.SetInt("achievement2completed", 1);
@@ -1213,7 +1211,7 @@ public class menuScript : MonoBehaviour {
 				//achievement 3 not completed
 				totalstars = totalstars + 10;
 				PlayerPrefs.SetInt("Totalstarsingame", totalstars);
-				totalstarsforachvments = totalstarsforachvments + 2;
+				totalstarsforachvments = totalstarsforachvments + 10;
 				PlayerPrefs.SetInt("Totalstarsforachievements", totalstarsforachvments);
 				total_stars.text = totalstars.ToString();
 				PlayerPrefs.SetInt("achievement3completed", 1);
