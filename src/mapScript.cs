@@ -20,7 +20,7 @@ public class mapScript : MonoBehaviour {
 
 	public void handleLevel(int _num) {
 		PlayerPrefs.SetInt("currlevel", _num);
-		Application.LoadLevel("mainScene");
+		Application.LoadLevel(PlayerPrefs.GetInt("gameMode") == 3 ? "maincoScene" : "mainScene");
 	}
 
 	public void handleBack() {
