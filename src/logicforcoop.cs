@@ -2271,6 +2271,8 @@ public class logicforcoop : MonoBehaviour
 
 		if (PlayerPrefs.GetInt ("gameMode") == 3) {
 			hideResult ();
+			// The old level goes before triggerGameStart loads the fresh one into levelObj.
+			Destroy (levelObj);
 
 			gameoverStatus = false;
 
@@ -2313,10 +2315,6 @@ public class logicforcoop : MonoBehaviour
 			Player1won = false;
 			Player2won = false;
 			can_others.gameObject.SetActive (true);
-
-			// In level mode the old level is destroyed after triggerGameStart has already loaded a
-			// fresh one into levelObj. As a result, this call removes the new instance.
-			Destroy (levelObj);
 		}
 
 	}

@@ -244,6 +244,7 @@ public class playercarScript : MonoBehaviour {
 	}
 
 	void onscreenanim1(int _val){
+		scoreonversus1.gameObject.SetActive(true);
 		scoreonversus1.gameObject.transform.localPosition = scoreonversus1.gameObject.GetComponent<UITransformHandler>().inActivePosition;
 		LeanTween.moveLocal(scoreonversus1.gameObject,scoreonversus1.gameObject.GetComponent<UITransformHandler>().activePosition,0.5f).setEase(LeanTweenType.easeInOutSine);
 		LeanTween.scale(scoreonversus1.gameObject,new Vector3(0.7f,0.7f,0.7f),0.2f);
@@ -255,6 +256,7 @@ public class playercarScript : MonoBehaviour {
 		scoreonversus1.gameObject.GetComponent<Text>().text=" ";
 	}
 	void onscreenanim2(int _val){
+		scoreonversus2.gameObject.SetActive(true);
 		scoreonversus2.gameObject.transform.localPosition = scoreonversus2.gameObject.GetComponent<UITransformHandler>().inActivePosition;
 		LeanTween.moveLocal(scoreonversus2.gameObject,scoreonversus2.gameObject.GetComponent<UITransformHandler>().activePosition,0.5f).setEase(LeanTweenType.easeInOutSine);
 		LeanTween.scale(scoreonversus2.gameObject,new Vector3(0.7f,0.7f,0.7f),0.2f);

@@ -4,6 +4,8 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite { get; set; }
-		public float fillAmount { get; set; } = 1f;
+		float fill = 1f;
+		// As in Unity, kept within 0..1.
+		public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01 (value); } }
 	}
 }
