@@ -53,6 +53,8 @@ namespace Host
 				car.transform.FindChild ("Capsule").localPosition = new Vector3 (0f, 0.5f, 0f);
 				Build.UI<Image> ("green", Build.Path (car.transform, "playercar_health", "healthbar"));
 				Coop.Set (logic, "player" + p + "CarObj", car);
+				if (p == 1)
+					Prefabs.Follow (car);
 
 				Camera cam = Build.Camera (p == 1 ? "Main Camera" : "player2cam", p == 1 ? "MainCamera" : "Untagged", null);
 				cam.transform.position = new Vector3 (x, 3f, -8f);

@@ -1200,7 +1200,7 @@ public class logicScript : MonoBehaviour
 				playerCarObj.transform.FindChild ("stareffect").gameObject.SetActive (false);
 				playerCarObj.transform.FindChild ("boxdestroyparticle").gameObject.SetActive (false);
 				usinghealthbooster = false;
-				usinghealthbooster = false;
+				usingmagnetbooster = false;
 				usingmultiplierbooster = false;
 				ui_star_text.GetComponent<Text> ().text = "0";
 				ui_score.GetComponent<Text> ().text = "0";
@@ -1822,7 +1822,7 @@ public class logicScript : MonoBehaviour
 
 				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
 				for (int i = 0; i < fdsk.Length; i++) {
-						if (fdsk [i].tag == "duductscore" && fdsk [i].attachedRigidbody != null) {
+						if (fdsk [i].tag == "deductscore" && fdsk [i].attachedRigidbody != null) {
 								fdsk [i].attachedRigidbody.isKinematic = true;
 						}
 				}
@@ -2241,7 +2241,7 @@ public class logicScript : MonoBehaviour
 				    Physics.Raycast (playerCarObj.transform.position, new Vector3 (-0.5f, 0, 1), out hit2, 50.0f)) {
 						playerCarObj.transform.FindChild ("shadow").gameObject.SetActive (true);
 						fallingCar = false;
-						carRotRight = false;
+						carRotLeft = false;
 						carRotRight = false;
 
 				} else {

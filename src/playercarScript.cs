@@ -300,6 +300,7 @@ public class playercarScript : MonoBehaviour {
 		if (trigcol.gameObject.name=="star1")
 		{
 			int _val = 1000;
+			PlayerPrefs.SetInt("star1collect",1);
 			// A star adds a fixed 1000, no matter what coinaddup is. If it lands inside a box's
 			// pop-up window, the total on screen includes both.
 			addvalue+=1000;
@@ -326,6 +327,7 @@ public class playercarScript : MonoBehaviour {
 		if (trigcol.gameObject.name=="star2")
 		{
 			int _val = 1000;
+			PlayerPrefs.SetInt("star2collect",1);
 			addvalue+=1000;
 			logicRef.GetComponent<logicScript>().addStarScore (_val);
 			logicRef.GetComponent<logicScript>().addStar(1);
@@ -349,6 +351,7 @@ public class playercarScript : MonoBehaviour {
 		if (trigcol.gameObject.name=="star3")
 		{
 			int _val = 1000;
+			PlayerPrefs.SetInt("star3collect",1);
 			addvalue+=1000;
 			logicRef.GetComponent<logicScript>().addStarScore (_val);
 			logicRef.GetComponent<logicScript>().addStar(1);
