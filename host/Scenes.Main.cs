@@ -59,7 +59,9 @@ namespace Host
 			logic.multiplierboostertext.text = "Multiplier booster: more points";
 			Build.UI<Text> ("FreeText", boosters).text = "FREE";
 			Build.UI ("boosterNo", boosters, typeof (Button)).GetComponentInChildren<Text> ().text = "No thanks";
+			// The icon's size is its Animator's (the offer panel's pop-in and pop-out leave it alone), so it still shows once moved into the game.
 			GameObject icon = MainRef (logic, "BoosterInGame", boosters, typeof (Image), typeof (BoosterIcon), typeof (Animator));
+			icon.tag = "DontScale";
 			BoosterIcon sprites = icon.GetComponent<BoosterIcon> ();
 			sprites.MultiplierBooster = new Sprite { name = "MultiplierBooster" };
 			sprites.HealthBooster = new Sprite { name = "HealthBooster" };

@@ -1503,6 +1503,7 @@ public class logicScript : MonoBehaviour
 				decreaseHealthvaloncar = decreaseHealthval [currentcar];
 				coinMultiplieroncar = coinmultiplier [currentcar];
 				coinMagnetRangeoncar = coinMagnetRange [currentcar];
+				coinaddup = ((int)(100 * coinMultiplieroncar));
 				hideResult ();
 				playerCarObj.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 				playerCarObj.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));

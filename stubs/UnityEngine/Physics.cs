@@ -159,8 +159,13 @@ namespace UnityEngine
 
 			foreach (Contact c in exits)
 				Deliver (c, c.trigger ? "OnTriggerExit" : "OnCollisionExit");
-			foreach (Contact c in enters)
+			foreach (Contact c in enters) {
+				// A trigger whose collider an earlier message of this step deactivated or disabled (a pickup
+				// met by two of the car's colliders at once) takes part in no further contacts.
+				if (c.trigger && !(c.a.enabled && c.a.gameObject.activeInHierarchy && c.b.enabled && c.b.gameObject.activeInHierarchy))
+					continue;
 				Deliver (c, c.trigger ? "OnTriggerEnter" : "OnCollisionEnter");
+			}
 			foreach (Contact c in stays) {
 				if (!c.trigger)
 					Deliver (c, "OnCollisionStay");
