@@ -31,6 +31,25 @@ namespace Host
 
 		public static T UI<T> (string name, Transform parent) where T : Component => UI (name, parent, typeof (T)).GetComponent<T> ();
 
+		// A button with its label.
+		public static GameObject Button (string name, Transform parent, string label)
+		{
+			GameObject go = UI (name, parent, typeof (Button));
+			go.GetComponentInChildren<Text> ().text = label;
+			return go;
+		}
+
+		// A panel that scripts move between the positions and scales of its UITransformHandler; it starts at the inactive position.
+		public static UITransformHandler Slide (GameObject go, Vector3 active, Vector3 inactive)
+		{
+			UITransformHandler h = go.GetComponent<UITransformHandler> () ?? go.AddComponent<UITransformHandler> ();
+			h.activePosition = active;
+			h.inActivePosition = go.transform.localPosition = inactive;
+			h.activeScale = Vector3.one;
+			h.inActiveScale = Vector3.zero;
+			return h;
+		}
+
 		// A camera, with the image effects that the host puts on every camera.
 		public static Camera Camera (string name, string tag, Transform parent)
 		{

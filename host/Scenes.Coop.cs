@@ -13,16 +13,16 @@ namespace Host
 			GameObject pause = Build.UI ("can_pause", null, typeof (Canvas), typeof (pausescript));
 			Transform main = Build.UI ("mainsettings", pause.transform).transform, settings = Build.UI ("secondsettings", pause.transform).transform;
 			pausescript menu = pause.GetComponent<pausescript> ();
-			menu.unpause = Coop.Labelled ("unpause", main, "Resume").GetComponent<Button> ();
-			menu.mainmenu = Coop.Labelled ("mainmenu", main, "Menu").GetComponent<Button> ();
-			menu.retrybtn = Coop.Labelled ("retrybtn", main, "Retry").GetComponent<Button> ();
-			Coop.Labelled ("options", main, "Options");
+			menu.unpause = Build.Button ("unpause", main, "Resume").GetComponent<Button> ();
+			menu.mainmenu = Build.Button ("mainmenu", main, "Menu").GetComponent<Button> ();
+			menu.retrybtn = Build.Button ("retrybtn", main, "Retry").GetComponent<Button> ();
+			Build.Button ("options", main, "Options");
 			menu.rusure = Build.UI<Text> ("rusure", main);
 			menu.rusure.text = "Are you sure?";
-			menu.yesbtn = Coop.Labelled ("yesbtn", main, "Yes").GetComponent<Button> ();
-			menu.nobtn = Coop.Labelled ("nobtn", main, "No").GetComponent<Button> ();
+			menu.yesbtn = Build.Button ("yesbtn", main, "Yes").GetComponent<Button> ();
+			menu.nobtn = Build.Button ("nobtn", main, "No").GetComponent<Button> ();
 			foreach (string button in new[] { "sound_btn", "quality_btn", "recording_btn", "back" })
-				Coop.Labelled (button, settings, button == "back" ? "Back" : "");
+				Build.Button (button, settings, button == "back" ? "Back" : "");
 
 			logicforcoop logic = Build.Obj ("logicforcoop", null, typeof (logicforcoop)).GetComponent<logicforcoop> ();
 			logic.can_pause = pause;
@@ -112,9 +112,9 @@ namespace Host
 			logic.Player1losetext.text = "Player 1 Loses";
 			logic.Player2wintext.text = "Player 2 Wins!";
 			logic.Player2losetext.text = "Player 2 Loses";
-			logic.watchitbtn = Coop.Labelled ("watchitbtn", result, "Watch replay");
+			logic.watchitbtn = Build.Button ("watchitbtn", result, "Watch replay");
 			foreach (string button in new[] { "Retry", "Menu", "Levels" })
-				Coop.Labelled ("btn_" + button.ToLower (), result, button);
+				Build.Button ("btn_" + button.ToLower (), result, button);
 
 			// The rest (the debug label and fields the script never reads) as the reflection filler makes them.
 			Build.Fill (logic, hud);
@@ -128,13 +128,5 @@ namespace Host
 		public const float CarMass = 10f;
 
 		public static void Set (Component script, string field, object value) => script.GetType ().GetField (field).SetValue (script, value);
-
-		// A button with its label.
-		public static GameObject Labelled (string name, Transform parent, string label)
-		{
-			GameObject go = Build.UI (name, parent, typeof (Button));
-			go.GetComponentInChildren<Text> ().text = label;
-			return go;
-		}
 	}
 }

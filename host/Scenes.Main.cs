@@ -36,9 +36,9 @@ namespace Host
 			Build.UI ("leftbtn", hints, typeof (Button)).GetComponentInChildren<Text> ().text = "<";
 			Build.UI ("rightbtn", hints, typeof (Button)).GetComponentInChildren<Text> ().text = ">";
 			GameObject star = Build.UI ("staronscreen", hud, typeof (Image), typeof (UITransformHandler));
-			MainSlide (star, new Vector3 (200f, 400f, 0f), new Vector3 (600f, 400f, 0f));
+			Build.Slide (star, new Vector3 (200f, 400f, 0f), new Vector3 (600f, 400f, 0f));
 			GameObject points = Build.UI ("scoreonscreensingle", hud, typeof (Text), typeof (UITransformHandler));
-			MainSlide (points, new Vector3 (200f, 300f, 0f), new Vector3 (600f, 300f, 0f));
+			Build.Slide (points, new Vector3 (200f, 300f, 0f), new Vector3 (600f, 300f, 0f));
 			GameObject red = Build.UI ("PanelRed", canvas, typeof (Image));
 			MainRef (logic, "countdowntext", canvas);
 
@@ -126,7 +126,7 @@ namespace Host
 			MainButton (logic, "result_watchAdButtonObj", result, "Watch a video to continue");
 			MainButton (logic, "can_leaderboard", result, "Leaderboard");
 			MainButton (null, "result_menu", result, "Menu");
-			MainSlide (MainButton (logic, "watchit_btn", result, "Watch replay"), new Vector3 (0f, -400f, 0f), new Vector3 (0f, -1400f, 0f));
+			Build.Slide (MainButton (logic, "watchit_btn", result, "Watch replay"), new Vector3 (0f, -400f, 0f), new Vector3 (0f, -1400f, 0f));
 		}
 
 		// A UI object named after one of script's fields, under parent, with the given components and the field's own type; the field is set to it.
@@ -146,25 +146,17 @@ namespace Host
 		// A button with its label; the field of that name is set to it when a script is given.
 		static GameObject MainButton (Component script, string name, Transform parent, string label)
 		{
-			GameObject go = script == null ? Build.UI (name, parent, typeof (Button)) : MainRef (script, name, parent, typeof (Button));
+			if (script == null)
+				return Build.Button (name, parent, label);
+			GameObject go = MainRef (script, name, parent, typeof (Button));
 			go.GetComponentInChildren<Text> ().text = label;
 			return go;
-		}
-
-		static void MainSlide (GameObject go, Vector3 active, Vector3 inactive)
-		{
-			UITransformHandler h = go.GetComponent<UITransformHandler> () ?? go.AddComponent<UITransformHandler> ();
-			h.activePosition = active;
-			h.inActivePosition = inactive;
-			h.activeScale = Vector3.one;
-			h.inActiveScale = Vector3.zero;
-			go.transform.localPosition = inactive;
 		}
 
 		static GameObject MainPanel (logicScript logic, string field, Transform parent, Vector3 active, Vector3 inactive)
 		{
 			GameObject go = MainRef (logic, field, parent);
-			MainSlide (go, active, inactive);
+			Build.Slide (go, active, inactive);
 			return go;
 		}
 	}

@@ -94,16 +94,7 @@ namespace Host
 			MenuAchievementModal ();
 		}
 
-		// A panel with the positions and scales menuScript moves it between; it starts at the inactive position.
-		static UITransformHandler MenuPanel (string name, Transform parent, Vector3 active, Vector3 inactive)
-		{
-			UITransformHandler panel = Build.UI<UITransformHandler> (name, parent);
-			panel.activePosition = active;
-			panel.inActivePosition = panel.transform.localPosition = inactive;
-			panel.activeScale = Vector3.one;
-			panel.inActiveScale = Vector3.zero;
-			return panel;
-		}
+		static UITransformHandler MenuPanel (string name, Transform parent, Vector3 active, Vector3 inactive) => Build.Slide (Build.UI (name, parent), active, inactive);
 
 		// The AchievementModal dialog: child 1 holds the point the claimed reward flies to (its child 3);
 		// each of the 24 rows has 0 background, 1 icon, 2 title, 3 goal, 4 reward icon, 5 reward, 6 claim button.
