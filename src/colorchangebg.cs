@@ -15,6 +15,11 @@ public class colorchangebg : MonoBehaviour {
 		LeanTween.value (gameObject, RenderSettings.ambientLight, destcolor, changeTime).setOnUpdate ((Color newValue) => {
 			RenderSettings.ambientLight = newValue;
 			cam.backgroundColor = newValue;
+			paintOthers (newValue);
 		});
+	}
+
+	// Other backgrounds that follow the colour.
+	protected virtual void paintOthers (Color newValue) {
 	}
 }

@@ -1,23 +1,12 @@
 using UnityEngine;
 
-public class colorchangebgforcoop : MonoBehaviour {
+// The versus scene's colour change: player 2's camera background follows too.
+public class colorchangebgforcoop : colorchangebg {
 
-	public Color[] colors;
-	public float changeTime = 1.5f;
 	// Player 2's camera; player 1 has the main camera.
 	public Camera player2cam;
 
-	int next;
-
-	// Moves the ambient light and both players' camera backgrounds to the next colour of the list.
-	public void colorchange2 () {
-		Camera cam = Camera.main;
-		Color destcolor = colors [next];
-		next = (next + 1) % colors.Length;
-		LeanTween.value (gameObject, RenderSettings.ambientLight, destcolor, changeTime).setOnUpdate ((Color newValue) => {
-			RenderSettings.ambientLight = newValue;
-			cam.backgroundColor = newValue;
-			player2cam.backgroundColor = newValue;
-		});
+	protected override void paintOthers (Color newValue) {
+		player2cam.backgroundColor = newValue;
 	}
 }
