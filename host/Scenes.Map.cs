@@ -1,4 +1,4 @@
-// mapScene: mapScript (level count, back) and savegamedata (100 level buttons on a grid, their stars, the marker).
+// mapScene: mapScript (level count, back) and savegamedata (101 level buttons on a grid, their stars, the marker).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,7 +8,7 @@ namespace Host
 	{
 		static void MapScene ()
 		{
-			const int Levels = 100;
+			const int Levels = 101;
 			Build.Camera ("Main Camera", "MainCamera", null);
 			GameObject canvas = Build.UI ("can_map", null, typeof (Canvas));
 			mapScript map = Build.UI<mapScript> ("mapScript", canvas.transform);

@@ -66,19 +66,20 @@ public class AchievementModal : MonoBehaviour
 	}
 
 	/// <summary>
-	/// achievementId is used both for the claim key and directly as the panel child index.
+	/// achievementId is the claim key; the row is the panel child whose slot shows that id.
 	/// </summary>
 	public void claimAchievement (int achievementId)
 	{
 		Debug.Log ("Achievement Claimed:" + achievementId);
+		int row = System.Array.IndexOf (newListCounters, achievementId);
 		// The flag is set before the tweens start, so it holds even if the animation never
 		// completes.
 		PlayerPrefs.SetInt ("Achv" + achievementId + "Claimed", 1);
 		// Children 4 and 5 fly to canvas child 1's child 3 over 0.4 s; the row hides when the
 		// second tween ends.
-		LeanTween.move (achievementContentPanel.transform.GetChild (achievementId).transform.GetChild (4).gameObject, achievementCanvas.transform.GetChild (1).transform.GetChild (3).transform.position, 0.4f);
-		LeanTween.move (achievementContentPanel.transform.GetChild (achievementId).transform.GetChild (5).gameObject, achievementCanvas.transform.GetChild (1).transform.GetChild (3).transform.position, 0.4f).setOnComplete (delegate() {
-			achievementContentPanel.transform.GetChild (achievementId).gameObject.SetActive (false);
+		LeanTween.move (achievementContentPanel.transform.GetChild (row).transform.GetChild (4).gameObject, achievementCanvas.transform.GetChild (1).transform.GetChild (3).transform.position, 0.4f);
+		LeanTween.move (achievementContentPanel.transform.GetChild (row).transform.GetChild (5).gameObject, achievementCanvas.transform.GetChild (1).transform.GetChild (3).transform.position, 0.4f).setOnComplete (delegate() {
+			achievementContentPanel.transform.GetChild (row).gameObject.SetActive (false);
 		});
 	}
 

@@ -175,9 +175,7 @@ public class menuScript : MonoBehaviour {
 		currCamPos = transpoints[currIndex];
 		triggerStartTweens();
 		setCarProperties();
-		// usingcarCamPos starts at car 0's stop whatever car is selected. It changes only when
-		// useCar is called.
-		usingcarCamPos = transpoints[0];
+		usingcarCamPos = transpoints[currIndex];
 
 		totalstars = PlayerPrefs.GetInt("Totalstarsingame");
 		totalstarsforachvments = PlayerPrefs.GetInt("Totalstarsforachievements");
@@ -1884,10 +1882,10 @@ public class menuScript : MonoBehaviour {
 					Debug.Log("not on car menu");
 					//quit menu
 					if (!onQuitmenu) {
-						// While the permission popup is showing, Back closes it (or the
-						// recommendation dialog, when mainScript.showingRecco is set) instead of
+						// While the permission popup or the recommendation dialog (when
+						// mainScript.showingRecco is set) is showing, Back closes it instead of
 						// opening the quit menu.
-						if (!showingpopup) {
+						if (!showingpopup && !mainScript.showingRecco) {
 							Debug.Log("in quit menu");
 							onQuitmenu = true;
 							// Swiping is disabled while the quit menu is open. noexit restores it.
@@ -2448,8 +2446,7 @@ public class menuScript : MonoBehaviour {
 		touchDownStatus=false;
 	}
 	/// <summary>
-	/// This selects the browsed car. usingcarCamPos is updated only here, and it is used by Update
-	/// after Play.
+	/// This selects the browsed car. usingcarCamPos is used by Update after Play.
 	/// </summary>
 	public void useCar() {
 		PlayerPrefs.SetInt("carselected", currIndex);
@@ -2676,6 +2673,8 @@ public class menuScript : MonoBehaviour {
             PlayerPrefs.SetInt("Totalstarsingame", totalstars);
             total_stars.text = totalstars.ToString();
             PlayerPrefs.SetInt("carselected", currIndex);
+            usingcarCamPos = transpoints[currIndex];
+            onBuycarmenu = false;
             dontMovecar = false;
             int _indx = currIndex;
 			// _gramcount and _itemcode are not sent. Only the car index goes into the analytics
@@ -2724,6 +2723,7 @@ public class menuScript : MonoBehaviour {
 	public void nobuycar() {
 		// can pop up with the confirm_text
 		confirm_text.text = "Do you want to buy this car?";
+		onBuycarmenu = false;
 		dontMovecar = false;
 		can_carpropbar.gameObject.SetActive(true);
 		float _delay = 0f;
@@ -2751,6 +2751,7 @@ public class menuScript : MonoBehaviour {
 	/// panel's children away in a staggered sequence.
 	/// </summary>
 	public void noexit() {
+		onQuitmenu = false;
 		can_carpropbar.gameObject.SetActive(true);
 		can_bottombar.gameObject.SetActive(true);
 		dontMovecar = false;

@@ -24,7 +24,7 @@ namespace Tests
 			Assert.All (buttons.Take (3), b => Assert.Equal (Color.green, b.GetComponent<Button> ().image.color));
 			Assert.NotEqual (Color.green, buttons[3].GetComponent<Button> ().image.color);
 			Assert.True (buttons[3].GetComponent<Button> ().interactable && Save.stars[3].activeSelf);
-			Assert.All (Enumerable.Range (4, 96), j => Assert.False (buttons[j].GetComponent<Button> ().interactable || Save.stars[j].activeSelf));
+			Assert.All (Enumerable.Range (4, 97), j => Assert.False (buttons[j].GetComponent<Button> ().interactable || Save.stars[j].activeSelf));
 			Assert.Equal (buttons[3].transform.localPosition, Save.marker.transform.localPosition);
 			Assert.NotEqual (buttons[2].transform.localPosition, Save.marker.transform.localPosition);
 		}

@@ -51,19 +51,21 @@ namespace Tests
 		public void BuyingACarSpendsTheStarsAndSelectsItAndUseSelectsAnOwnedCar ()
 		{
 			string output = Menu (new[] { "FIRSTTIME 1", "Totalstarsingame 100", "maxlevelbyuser 14" },
-				"drag 360 700 360 600", "click buyCar", "click yesbuycar", "show", "prefs");
+				"drag 360 700 360 600", "click buyCar", "click yesbuycar", "show", "prefs", "click handlePlay", "wait 3", "find Main Camera");
 			Assert.Contains ("text total_stars: 65\n", output);
 			foreach (string pref in new[] { "car1bought 1", "Totalstarsingame 65", "carselected 1" })
 				Assert.Contains ("pref " + pref + "\n", output);
-			output = HostRun.Then ("drag 360 600 360 700", "click useCar", "prefs");
+			Assert.Contains ("find Main Camera: active True position (0.39, 3.04, 1.50)", output);
+			output = Menu (new[] { "FIRSTTIME 1", "car1bought 1", "carselected 1" }, "drag 360 600 360 700", "click useCar", "prefs");
 			Assert.Contains ("pref carselected 0\n", output);
 
 			output = Menu (new[] { "FIRSTTIME 1", "Totalstarsingame 10", "maxlevelbyuser 14" },
-				"drag 360 700 360 600", "click buyCar", "click yesbuycar", "show", "click nobuycar", "show", "prefs");
+				"drag 360 700 360 600", "click buyCar", "click yesbuycar", "show", "click nobuycar", "show", "prefs", "key Escape");
 			Assert.Contains ("text confirm_text: Oops! Not enough stars\n", output);
 			Assert.Contains ("text confirm_text: Do you want to buy this car?\n", output);
 			Assert.Contains ("pref Totalstarsingame 10\n", output);
 			Assert.DoesNotContain ("car1bought", output);
+			Assert.Contains ("in quit menu", output);
 		}
 
 		[Theory]
@@ -154,8 +156,8 @@ namespace Tests
 		public void BackOpensAndClosesTheQuitPanelAndYesQuits ()
 		{
 			string output = Menu (new string[0], "key Escape", "wait 0.6", "find can_quit", "key Escape", "wait 0.6", "find can_quit",
-				"key Escape", "click noexit", "wait 0.6", "find can_quit", "click yesexit");
-			Assert.Contains ("find can_quit: active True position (0.00, 0.00, 0.00)", output);
+				"key Escape", "click noexit", "wait 0.6", "find can_quit", "key Escape", "wait 0.6", "find can_quit", "click yesexit");
+			Assert.Equal (2, output.Split ("find can_quit: active True position (0.00, 0.00, 0.00)").Length - 1);
 			Assert.Equal (2, output.Split ("find can_quit: active True position (0.00, -1400.00, 0.00)").Length - 1);
 			Assert.Contains ("Application.Quit\n", output);
 			Assert.True (Host.Game.quit);
@@ -165,14 +167,15 @@ namespace Tests
 		public void TheAchievementDialogListsClaimableRowsFirstAndClaimHidesTheRow ()
 		{
 			string output = Menu (new[] { "Achievement1 1", "Achievement3 1" }, "show", "find rowClaim0", "find rowClaim1", "find rowClaim2",
-				"click claimAchievement 0", "wait 0.5", "find achievementRow0", "prefs", "click closeAchievements", "find AchievementModal");
+				"click claimAchievement 10", "wait 0.5", "find achievementRow1", "find achievementRow10", "prefs", "click closeAchievements", "find AchievementModal");
 			Assert.Contains ("text rowTitle0: Feeling Adventurous.\n", output);
 			Assert.Contains ("text rowTitle1: Patience, Whats that?\n", output);
 			Assert.Contains ("text rowTitle23: I love stories!\n", output);
 			Assert.Contains ("find rowClaim0: active True", output);
 			Assert.Contains ("find rowClaim2: active False", output);
-			Assert.Contains ("find achievementRow0: active False", output);
-			Assert.Contains ("pref Achv0Claimed 1\n", output);
+			Assert.Contains ("find achievementRow1: active False", output);
+			Assert.Contains ("find achievementRow10: active True", output);
+			Assert.Contains ("pref Achv10Claimed 1\n", output);
 			Assert.Contains ("find AchievementModal: active False", output);
 		}
 	}

@@ -106,6 +106,7 @@ namespace Tests
 		[Theory]
 		[InlineData ("click handleNext", "key Escape", "mapScene")]
 		[InlineData ("click resetGame", "click handleReNoOK", "menuScene")]
+		[InlineData ("click resetGame", "key Escape", "menuScene")]
 		public void PastLevel3TheFirstResultOfALaunchRecommendsAndTheDialogCloses (string leave, string close, string scene)
 		{
 			ToMap ("maxlevelbyuser 5");
@@ -118,6 +119,7 @@ namespace Tests
 			Assert.Contains ("scene " + scene + "\n", output);
 			Assert.Contains ("find recommendation: active False", output);
 			Assert.False (mainScript.showingRecco);
+			Assert.DoesNotContain ("in quit menu", output);
 			Assert.DoesNotContain ("Exception:", output);
 		}
 
