@@ -72,8 +72,10 @@ namespace Host
 			look.transform.localPosition = new Vector3 (-8f, 3f, 300f);
 			look.car = followed ?? target;
 			props.Add (look);
-			// Catches what falls off the road (the debris), well below the depth (y -10) at which a falling car is lost.
-			Build.Box ("roaddestroy", t, new Vector3 (0f, -40f, (RoadStart + RoadEnd) / 2f), new Vector3 (200f, 2f, 1000f), "road").AddComponent<roaddestroy> ();
+			// Catches what falls off the road (the debris), below the depth (y -10) at which a falling car is lost and the reach (50)
+			// of the rays by which a car tells it is over ground. A crash pushes its debris to about 170 along z, so that debris
+			// leaving the road's end meets the catcher some 650 further on.
+			Build.Box ("roaddestroy", t, new Vector3 (0f, -70f, RoadEnd), new Vector3 (200f, 2f, 1800f), "road").AddComponent<roaddestroy> ();
 			return level;
 		}
 

@@ -14,7 +14,7 @@ namespace Host
 			logicScript logic = Build.Obj ("logicScript", null, typeof (logicScript)).GetComponent<logicScript> ();
 			logic.playercam = Build.Camera ("playercam", "Untagged", null);
 			logic.playercam.transform.position = main.transform.position;
-			logic.mainLight = Build.Obj ("mainLight", null, typeof (Light), typeof (rotateLight)).GetComponent<Light> ();
+			logic.mainLight = Build.Obj ("mainLight", null, typeof (Light)).GetComponent<Light> ();
 			colorchangebg colours = Build.Obj ("ambColorRef", null, typeof (colorchangebg)).GetComponent<colorchangebg> ();
 			colours.colors = new[] { new Color (0.24f, 0.2f, 0.6f), new Color (0.6f, 0.2f, 0.4f), new Color (0.2f, 0.5f, 0.5f) };
 			logic.ambColorRef = colours.gameObject;

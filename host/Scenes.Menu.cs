@@ -1,4 +1,4 @@
-// menuScene: menuScript with its bars, dialogs and achievement cards, the six cars, and the AchievementModal dialog.
+// menuScene: menuScript with its bars, dialogs and achievement cards, the six cars, a turning light, and the AchievementModal dialog.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,6 +21,7 @@ namespace Host
 					Build.Obj ("wheel" + w, car.transform, typeof (wheelrotate)).transform.localPosition = new Vector3 (w % 2 == 0 ? -0.8f : 0.8f, -0.2f, w < 2 ? 1.2f : -1.2f);
 			}
 			menu.starPS = Build.Obj ("starPS", null, typeof (ParticleSystem)).GetComponent<ParticleSystem> ();
+			Build.Obj ("showroomLight", null, typeof (Light), typeof (rotateLight));
 
 			Transform canvas = Build.UI ("can_menu", null, typeof (Canvas)).transform;
 			menu.vignetteImg = Build.UI<Image> ("vignetteImg", canvas);

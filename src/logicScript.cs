@@ -1162,6 +1162,7 @@ public class logicScript : MonoBehaviour
 				retrytimes = 0;
 				carAccelerated = false;
 				onresultScreen = false;
+				inPauseMenu = false;
 				boosteradSuccess = false;
 		
 		
@@ -1488,6 +1489,7 @@ public class logicScript : MonoBehaviour
 		{
 				coinaddup = 0f;
 				backkeyonresult = false;
+				onresultScreen = false;
 				carRotLeft = false;
 				carRotRight = false;
 				gameoverStatus = false;
@@ -1520,6 +1522,7 @@ public class logicScript : MonoBehaviour
 				gameScore = gameScore;
 				ui_Scoreendless.GetComponent<Text> ().text = gameScore.ToString ("F0");
 				cur_health = max_health;
+				setPlayerCarHealthBar ();
 				resetCarhealth ();
 				playerCarObj.transform.FindChild ("blackSmoke").gameObject.SetActive (false);
 				if (QualitySettings.GetQualityLevel () == 0) {
@@ -1604,6 +1607,7 @@ public class logicScript : MonoBehaviour
 
 		void destroycheckpoints ()
 		{
+				currentchkptsinendless = GameObject.FindGameObjectsWithTag ("checkpoints");
 				for (int i = 0; i < currentchkptsinendless.Length; i++) {
 						Destroy (currentchkptsinendless [i]);
 				}

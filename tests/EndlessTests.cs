@@ -138,6 +138,9 @@ namespace Tests
 				Assert.Equal (3, playercarScript.crashedTimes);
 				Assert.True (Logic.carsObj[0].activeSelf);
 				Assert.Equal (new[] { 1f, 0f, 0f, 0f }, Enumerable.Range (1, 4).Select (g => Fill ("healthbar_booster", g)));
+				// The fourth hit ends the run; after a continue (the booster dropped) a hit empties a segment of the normal bar.
+				HostRun.Then ("wait 4", "click watchAdendlessclick", "wait 6");
+				Assert.Equal (new[] { 1f, 1f, 0f }, Enumerable.Range (1, 3).Select (g => Fill ("healthbar", g)));
 			}
 			if (kind == "magnet") {
 				// At x about -6 the boxes on the centre line are within reach, 6.25 instead of 5.
@@ -185,6 +188,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RetryFromThePauseMenuBeforeAGameOverClearsTheRunAndStartsAgain ()
+		{
+			Endless (null, "wait 5");
+			GameObject[] old = Tagged ("levels").Concat (Tagged ("checkpoints")).ToArray ();
+			string output = HostRun.Then ("key Escape", "click retrylevel", "wait 0.5");
+			Assert.DoesNotContain ("Exception:", output);
+			Assert.All (old, go => Assert.True (go == null));
+			Assert.Equal (2, Tagged ("levels").Length);
+			Assert.Equal ("0", Score);
+		}
+
+		[Fact]
 		public void AWatchedAdContinuesAtTheNewestSegmentAndAFailedOneHidesTheButton ()
 		{
 			string output = Endless (null, "wait 16", "show");
@@ -201,6 +216,9 @@ namespace Tests
 			output = HostRun.Then ("wait 2.5", "show");
 			Assert.Matches ("text scoreonscreensingle: \\+ [1-9]", output);
 			Assert.True (car.position.z > newest + 50f);
+			HostRun.Then ("app pause", "app resume");
+			Assert.Equal (0f, Time.timeScale);
+			HostRun.Then ("click handleResume", "wait 3");
 
 			output = HostRun.Then ("wait 12", "show");
 			Assert.Contains ("text EndlessLevelText: Endless Craze!\n", output);

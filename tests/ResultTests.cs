@@ -202,6 +202,9 @@ namespace Tests
 			Assert.Equal (1f, Time.timeScale);
 			Assert.Contains ("scene " + scene + "\n", output);
 			Assert.DoesNotContain ("Exception:", output);
+			// In the level started again, the first Back pauses.
+			HostRun.Then (scene == "menuScene" ? "click singleplayerclick" : "", "wait 1.5", "click handleLevel 1", "wait 3", "key Escape");
+			Assert.Equal (0f, Time.timeScale);
 		}
 
 		[Fact]
