@@ -42,11 +42,13 @@ public class AchievementModal : MonoBehaviour
 		}
 		if (achievementContentPanel != null) {
 			for (int k = 0; k < newListCounters.Length; k++) {
-				// Claimed rows are hidden; row children are 2 title, 3 goal, 5 reward, 6 the
-				// claimable marker, 0 the background tinted cyan or gray.
+				// Claimed rows are hidden and the others shown; row children are 2 title, 3 goal,
+				// 5 reward, 6 the claimable marker (shown only when finished), 0 the background
+				// tinted cyan or gray.
 				if (PlayerPrefs.GetInt ("Achv" + newListCounters [k] + "Claimed", 0) == 1) {
 					achievementContentPanel.transform.GetChild (k).gameObject.SetActive (false);
 				} else {
+					achievementContentPanel.transform.GetChild (k).gameObject.SetActive (true);
 					achievementContentPanel.transform.GetChild (k).transform.GetChild (2).GetComponent<Text> ().text = getAchievementTitle (newListCounters [k]);
 					achievementContentPanel.transform.GetChild (k).transform.GetChild (3).GetComponent<Text> ().text = getAchievementName (newListCounters [k]);
 					achievementContentPanel.transform.GetChild (k).transform.GetChild (5).GetComponent<Text> ().text = string.Empty + getAchievementReward (newListCounters [k]);
@@ -54,6 +56,7 @@ public class AchievementModal : MonoBehaviour
 						achievementContentPanel.transform.GetChild (k).transform.GetChild (6).gameObject.SetActive (true);
 						achievementContentPanel.transform.GetChild (k).transform.GetChild (0).GetComponent<Image> ().color = Color.cyan;
 					} else {
+						achievementContentPanel.transform.GetChild (k).transform.GetChild (6).gameObject.SetActive (false);
 						achievementContentPanel.transform.GetChild (k).transform.GetChild (0).GetComponent<Image> ().color = Color.gray;
 					}
 				}

@@ -24,8 +24,9 @@ public class mapScript : MonoBehaviour {
 	}
 
 	public void handleBack() {
-		// Unlike Start, this does not check LoadManager for null first.
-		LoadManager.getInstance ().resetLoadingDirect ();
+		if (LoadManager.getInstance () != null) {
+			LoadManager.getInstance ().resetLoadingDirect ();
+		}
 		Application.LoadLevel("menuScene");
 	}
 	

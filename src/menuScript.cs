@@ -1971,9 +1971,9 @@ public class menuScript : MonoBehaviour {
 			Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, usingcarCamPos, Time.deltaTime * 2.5f);
 			carRef[PlayerPrefs.GetInt("carselected")].transform.Rotate(new Vector3(0f, 1f, 0f), Time.deltaTime * 20f);
 			// The factor 50.5 × deltaTime is about 0.84 at 60 fps, so the clip plane reaches 10
-			// almost at once. At frame times above about 20 ms the factor exceeds 1 and
-			// overshoots.
-			Camera.main.farClipPlane += (10f - Camera.main.farClipPlane) * Time.deltaTime * 50.5f;
+			// almost at once. At frame times above about 20 ms it is held at 1, so the plane lands
+			// on 10 instead of overshooting.
+			Camera.main.farClipPlane += (10f - Camera.main.farClipPlane) * Mathf.Min (Time.deltaTime * 50.5f, 1f);
 		}
 		// This is the stat panel, rebuilt every frame. For the selected car it snapshots the bars
 		// and stats as the "using" baseline. Other cars are then shown against that baseline, with
@@ -2357,15 +2357,14 @@ public class menuScript : MonoBehaviour {
 	/// <summary>
 	/// This toggles the settings fan-out. insettingshowing = true means closed. Opening rotates the
 	/// gear to -100 on z and slides the music and sign-in buttons to their active positions.
-	/// Closing rotates toward -250 and applies the angles negated.
+	/// Closing rotates toward -250.
 	/// </summary>
 	public void handleSetting() {
 		settingRot = GameObject.FindGameObjectWithTag("settingicon");
 		if (!insettingshowing) {
 			
 			LeanTween.value(settingRot.gameObject,settingRot.gameObject.transform.localRotation.eulerAngles,new Vector3(settingRot.gameObject.transform.localRotation.eulerAngles.x,settingRot.gameObject.transform.localRotation.eulerAngles.y,-250),0.7f).setOnUpdate((Vector3 newVal)=>{
-				// The tweened angles are negated here, unlike the opening path.
-				settingRot.gameObject.transform.localRotation = Quaternion.Euler(-newVal);
+				settingRot.gameObject.transform.localRotation = Quaternion.Euler(newVal);
 				
 			});
 			

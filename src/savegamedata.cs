@@ -40,6 +40,7 @@ public class savegamedata : MonoBehaviour
 		
 		if (moveObj) {
 			LeanTween.moveLocal (marker.gameObject, levelbtns [maxlvlbyuser].transform.localPosition, 3f);
+			moveObj = false;
 		}
 	}
 

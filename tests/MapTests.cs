@@ -27,6 +27,10 @@ namespace Tests
 			Assert.All (Enumerable.Range (4, 97), j => Assert.False (buttons[j].GetComponent<Button> ().interactable || Save.stars[j].activeSelf));
 			Assert.Equal (buttons[3].transform.localPosition, Save.marker.transform.localPosition);
 			Assert.NotEqual (buttons[2].transform.localPosition, Save.marker.transform.localPosition);
+
+			// A passed level raises the maximum and the marker moves there in 3 s.
+			HostRun.Boot (HostRun.Prefs ("maxlevelbyuser 3", "levelpassed 1", "currlevel 5"), "wait 1.5", "click singleplayerclick", "wait 4");
+			Assert.True (Vector3.Distance (Save.levelbtns[5].transform.localPosition, Save.marker.transform.localPosition) < 0.01f);
 		}
 
 		[Fact]

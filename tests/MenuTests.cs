@@ -51,7 +51,11 @@ namespace Tests
 		public void BuyingACarSpendsTheStarsAndSelectsItAndUseSelectsAnOwnedCar ()
 		{
 			string output = Menu (new[] { "FIRSTTIME 1", "Totalstarsingame 100", "maxlevelbyuser 14" },
-				"drag 360 700 360 600", "click buyCar", "click yesbuycar", "show", "prefs", "click handlePlay", "wait 3", "find Main Camera");
+				"drag 360 700 360 600", "click buyCar", "click yesbuycar", "show", "prefs", "click handlePlay");
+			for (int i = 0; i < 10; i++)
+				Engine.Frame (0.05f);
+			Assert.InRange (Camera.main.farClipPlane, 9.9f, 10.1f);
+			output += HostRun.Then ("wait 3", "find Main Camera");
 			Assert.Contains ("text total_stars: 65\n", output);
 			foreach (string pref in new[] { "car1bought 1", "Totalstarsingame 65", "carselected 1" })
 				Assert.Contains ("pref " + pref + "\n", output);
@@ -88,7 +92,7 @@ namespace Tests
 				"click handleSetting", "wait 1", "find secondsetting", "find settingicon", "click handleSetting", "wait 1", "find settingicon");
 			Assert.Contains ("find secondsetting: active True", output);
 			Assert.Contains ("rotation (0.00, 0.00, 260.00)", output);
-			Assert.Contains ("rotation (0.00, 0.00, 250.00)", output);
+			Assert.Contains ("rotation (0.00, 0.00, 110.00)", output);
 
 			output = HostRun.Then ("click handleMusic", "click handleRecording", "click handleGoogleAccount", "find noMusicicon", "find noRecordingicon", "find star1", "prefs");
 			Assert.True (MusicMuted);
@@ -167,7 +171,7 @@ namespace Tests
 		public void TheAchievementDialogListsClaimableRowsFirstAndClaimHidesTheRow ()
 		{
 			string output = Menu (new[] { "Achievement1 1", "Achievement3 1" }, "show", "find rowClaim0", "find rowClaim1", "find rowClaim2",
-				"click claimAchievement 10", "wait 0.5", "find achievementRow1", "find achievementRow10", "prefs", "click closeAchievements", "find AchievementModal");
+				"click claimAchievement 10", "wait 0.5", "find achievementRow1", "find achievementRow10", "prefs");
 			Assert.Contains ("text rowTitle0: Feeling Adventurous.\n", output);
 			Assert.Contains ("text rowTitle1: Patience, Whats that?\n", output);
 			Assert.Contains ("text rowTitle23: I love stories!\n", output);
@@ -176,6 +180,9 @@ namespace Tests
 			Assert.Contains ("find achievementRow1: active False", output);
 			Assert.Contains ("find achievementRow10: active True", output);
 			Assert.Contains ("pref Achv10Claimed 1\n", output);
+			output = HostRun.Then ("click setUpAchievements", "find achievementRow1", "find rowClaim1", "click closeAchievements", "find AchievementModal");
+			Assert.Contains ("find achievementRow1: active True", output);
+			Assert.Contains ("find rowClaim1: active False", output);
 			Assert.Contains ("find AchievementModal: active False", output);
 		}
 	}
