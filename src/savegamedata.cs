@@ -17,14 +17,15 @@ public class savegamedata : MonoBehaviour
 
 	void Start () 
 	{
-		// The value indexes levelbtns, so negatives fall back to 0; a missing key reads 0.
+		// The value indexes levelbtns, so negatives fall back to 0 and values past the last
+		// button (the last level passed) to the last; a missing key reads 0.
 		if(PlayerPrefs.GetInt("maxlevelbyuser") < 0)
 		{
 			maxlvlbyuser = 0;
 		}
 		else
 		{
-			maxlvlbyuser = PlayerPrefs.GetInt("maxlevelbyuser");
+			maxlvlbyuser = Mathf.Min(PlayerPrefs.GetInt("maxlevelbyuser"), levelbtns.Length - 1);
 		}
 
 		// The marker starts on the highest reached level, which checkmapscene may raise

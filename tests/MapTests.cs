@@ -34,13 +34,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ANegativeStoredMaximumCountsAsNone ()
+		public void AStoredMaximumOutsideTheLevelsCountsAsTheNearestLevel ()
 		{
 			string output = ToMap (-2);
 			Assert.DoesNotContain ("Exception:", output);
 			Assert.Equal (Save.levelbtns[0].transform.localPosition, Save.marker.transform.localPosition);
 			Assert.True (Save.levelbtns[0].GetComponent<Button> ().interactable);
 			Assert.False (Save.levelbtns[1].GetComponent<Button> ().interactable);
+
+			output = ToMap (101);
+			Assert.DoesNotContain ("Exception:", output);
+			Assert.Equal (Save.levelbtns[100].transform.localPosition, Save.marker.transform.localPosition);
 		}
 
 		[Fact]

@@ -139,6 +139,7 @@ namespace UnityEngine
 		public static float Lerp (float a, float b, float t) => a + (b - a) * Clamp01 (t);
 		public static float Abs (float v) => Math.Abs (v);
 		public static float Min (float a, float b) => Math.Min (a, b);
+		public static int Min (int a, int b) => Math.Min (a, b);
 		public static float Max (float a, float b) => Math.Max (a, b);
 		public static float Sin (float v) => (float)Math.Sin (v);
 		public static float Cos (float v) => (float)Math.Cos (v);
