@@ -382,7 +382,7 @@ public class logicScript : MonoBehaviour
 						}
 						newDelay = 0;
 						newDelay = 5f;
-						can_objective.transform.localPosition = can_objective.activePosition;
+						can_objective.transform.localPosition = can_objective.inActivePosition;
 						LeanTween.moveLocal (can_objective.gameObject, can_objective.inActivePosition, 0.5f).setDelay (newDelay).setEase (LeanTweenType.easeOutBack);
 						UIEffects.scaleElement (can_objective.gameObject, can_objective.activeScale, can_objective.inActiveScale, .5f, 0);
             
@@ -2909,9 +2909,9 @@ public class logicScript : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Restarts the same run. totalretries adds the running retry count for this scene, so
-		/// three retries add 1 + 2 + 3 = 6. The achievements then report the difference from what
-		/// was last sent.
+		/// Restarts the same run. totalretries adds the retry count, which triggerGameStart sets back
+		/// to 0, so each retry adds 1. The achievements then report the difference from what was
+		/// last sent.
 		/// </summary>
 		public void normalRetry ()
 		{

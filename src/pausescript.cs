@@ -69,9 +69,8 @@ public class pausescript : MonoBehaviour {
 
 
 
-        // The field defaults to menu, so yes goes to the main menu whenever changelevel was never
-        // clicked.
-        state = btns.menu;
+        // The state is kept: menu by default and after No, or changlvl when the change level button
+        // called changelevel before opening this confirmation.
         //chanes visibility so the user cannot clikc a 2nd button
         unpause.gameObject.SetActive(false);
         mainmenu.gameObject.SetActive(false);
@@ -136,6 +135,7 @@ public class pausescript : MonoBehaviour {
     //reacts to no in rusure?
     public void nobtnclick()
     {
+        state = btns.menu;
         //brings buttons back
         unpause.gameObject.SetActive(true);
         mainmenu.gameObject.SetActive(true);

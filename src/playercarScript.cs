@@ -535,6 +535,9 @@ public class playercarScript : MonoBehaviour {
 		pieceparent4 = (GameObject)Instantiate (OriginalPiece1);
 		pieceparent5 = (GameObject)Instantiate (OriginalPiece2);
 		pieceparent6 = (GameObject)Instantiate (OriginalPiece3);
+		pieces.Add(pieceparent4);
+		pieces.Add(pieceparent5);
+		pieces.Add(pieceparent6);
 		pieceparent4.transform.position = _pos;
 		pieceparent5.transform.position = _pos;
 		pieceparent6.transform.position = _pos;
@@ -565,6 +568,9 @@ public class playercarScript : MonoBehaviour {
 		pieceparent = (GameObject)Instantiate (OriginalPiece1);
 		pieceparent2 = (GameObject)Instantiate (OriginalPiece2);
 		pieceparent3 = (GameObject)Instantiate (OriginalPiece3);
+		pieces.Add(pieceparent);
+		pieces.Add(pieceparent2);
+		pieces.Add(pieceparent3);
 		pieceparent.transform.position = _pos;
 		pieceparent2.transform.position = _pos;
 		pieceparent3.transform.position = _pos;
@@ -576,22 +582,22 @@ public class playercarScript : MonoBehaviour {
 		LeanTween.delayedCall(0.35f,()=>{
 			throwpieces = false;
 		});
-		// Five seconds later the debris is hidden. The callback reads the fields when it runs, not
-		// when it was scheduled. If another crash happens within those 5 s, the newer pieces are
-		// hidden and the older ones stay.
+		// Five seconds later this crash's debris is hidden. The pieces are held in locals, so a
+		// crash within those 5 s does not take their place in the callback.
+		GameObject _piece1 = pieceparent, _piece2 = pieceparent2, _piece3 = pieceparent3;
 		LeanTween.delayedCall(5.0f,()=>{
 
-			if (pieceparent!=null)
+			if (_piece1!=null)
 			{
-				pieceparent.gameObject.SetActive(false);
+				_piece1.gameObject.SetActive(false);
 			}
-			if (pieceparent2!=null)
+			if (_piece2!=null)
 			{
-				pieceparent2.gameObject.SetActive(false);
+				_piece2.gameObject.SetActive(false);
 			}
-			if (pieceparent3!=null)
+			if (_piece3!=null)
 			{
-				pieceparent3.gameObject.SetActive(false);
+				_piece3.gameObject.SetActive(false);
 			}
 		});
 	}
@@ -622,7 +628,7 @@ public class playercarScript : MonoBehaviour {
 				(gameObject.GetComponent<Rigidbody>().velocity.x,gameObject.GetComponent<Rigidbody>().velocity.y,gameObject.GetComponent<Rigidbody>().velocity.z);
 			}
 		}
-		if (PlayerPrefs.GetInt("gameMode")==2){
+		if (PlayerPrefs.GetInt("gameMode")==2 && col.rigidbody!=null){
 			// In mode 2 each car handles its own ramp and road contacts and updates only its own
 			// onRoad flag.
 			if (name=="car1" && col.rigidbody.tag =="ramp"){
@@ -646,7 +652,7 @@ public class playercarScript : MonoBehaviour {
 	}
 
 	void OnCollisionStay(Collision col){
-		if (PlayerPrefs.GetInt("gameMode")==0 || PlayerPrefs.GetInt("gameMode")==1){
+		if ((PlayerPrefs.GetInt("gameMode")==0 || PlayerPrefs.GetInt("gameMode")==1) && col.rigidbody!=null){
 			// On a ramp this runs on every physics step of contact. The 0.5 upward increment
 			// builds up for as long as the car stays on it.
 			if (col.rigidbody.tag == "ramp"){
@@ -671,7 +677,7 @@ public class playercarScript : MonoBehaviour {
 
 			}
 
-		if (PlayerPrefs.GetInt("gameMode")==2){
+		if (PlayerPrefs.GetInt("gameMode")==2 && col.rigidbody!=null){
 			if (name=="car1" && col.rigidbody.tag =="ramp"){
 				gameObject.GetComponent<Rigidbody>().velocity = new Vector3(transform.GetComponent<Rigidbody>().velocity.x,transform.GetComponent<Rigidbody>().velocity.y+0.5f,153);
 			}
@@ -760,19 +766,20 @@ public class playercarScript : MonoBehaviour {
 					LeanTween.delayedCall(0.35f,()=>{
 						throwpieces = false;
 					});
+					GameObject _piece1 = pieceparent, _piece2 = pieceparent2, _piece3 = pieceparent3;
 					LeanTween.delayedCall(5.0f,()=>{
 
-						if (pieceparent!=null)
+						if (_piece1!=null)
 						{
-							pieceparent.gameObject.SetActive(false);
+							_piece1.gameObject.SetActive(false);
 						}
-						if (pieceparent2!=null)
+						if (_piece2!=null)
 						{
-							pieceparent2.gameObject.SetActive(false);
+							_piece2.gameObject.SetActive(false);
 						}
-						if (pieceparent3!=null)
+						if (_piece3!=null)
 						{
-							pieceparent3.gameObject.SetActive(false);
+							_piece3.gameObject.SetActive(false);
 						}
 					});
 				}
@@ -792,13 +799,13 @@ public class playercarScript : MonoBehaviour {
 		}
 		// Mode 3 uses coop ramp and road handling only through trigger pickups. The target-sphere
 		// branches have no effect.
-		if (PlayerPrefs.GetInt("gameMode")==3){
+		if (PlayerPrefs.GetInt("gameMode")==3 && col.rigidbody!=null){
 			if (name=="car1" && col.rigidbody.tag =="targetsphere"){
 			}
 			if (name=="car2" && col.rigidbody.tag =="targetsphere"){
 			}
 		}
-		if (PlayerPrefs.GetInt("gameMode")==2){
+		if (PlayerPrefs.GetInt("gameMode")==2 && col.rigidbody!=null){
 			// The two-player obstacle hit takes a fixed 20 from the owning player's health and
 			// uses that player's shake, flash and debris set.
 			if (name=="car1" && col.rigidbody.tag == "deductscore"){
@@ -815,6 +822,9 @@ public class playercarScript : MonoBehaviour {
 				pieceparent = (GameObject)Instantiate (OriginalPiece1);
 				pieceparent2 = (GameObject)Instantiate (OriginalPiece2);
 				pieceparent3 = (GameObject)Instantiate (OriginalPiece3);
+				pieces.Add(pieceparent);
+				pieces.Add(pieceparent2);
+				pieces.Add(pieceparent3);
 				pieceparent.transform.position = _pos;
 				pieceparent2.transform.position = _pos;
 				pieceparent3.transform.position = _pos;
@@ -862,6 +872,9 @@ public class playercarScript : MonoBehaviour {
 				pieceparent4 = (GameObject)Instantiate (OriginalPiece1);
 				pieceparent5 = (GameObject)Instantiate (OriginalPiece2);
 				pieceparent6 = (GameObject)Instantiate (OriginalPiece3);
+				pieces.Add(pieceparent4);
+				pieces.Add(pieceparent5);
+				pieces.Add(pieceparent6);
 				pieceparent4.transform.position = _pos;
 				pieceparent5.transform.position = _pos;
 				pieceparent6.transform.position = _pos;

@@ -27,17 +27,17 @@ public class windmill : MonoBehaviour
 			rotVal = rotVal + (Time.deltaTime * speedofrot);
 			// If several axis flags are set, x wins over y and z, and y wins over z.
 			if (x) {
-				transform.rotation =  Quaternion.Euler(new Vector3(currRot.x +rotVal ,currRot.y,currRot.z)) ;
+				transform.localRotation =  Quaternion.Euler(new Vector3(currRot.x +rotVal ,currRot.y,currRot.z)) ;
 				y = false;
 				z = false;
 			} 
 			if (y) {
-				transform.rotation =  Quaternion.Euler(new Vector3(currRot.x ,currRot.y+rotVal,currRot.z)) ;
+				transform.localRotation =  Quaternion.Euler(new Vector3(currRot.x ,currRot.y+rotVal,currRot.z)) ;
 				x = false;
 				z = false;
 			} 
 			if (z) {
-				transform.rotation =  Quaternion.Euler(new Vector3(currRot.x  ,currRot.y,currRot.z+ rotVal)) ;
+				transform.localRotation =  Quaternion.Euler(new Vector3(currRot.x  ,currRot.y,currRot.z+ rotVal)) ;
 				y = false;
 				x = false;
 			}

@@ -10,6 +10,9 @@ namespace Tests
 	{
 		static Vector3 Pos (string name) => GameObject.Find (name).transform.position;
 
+		// Scenery without a Rigidbody touching car1 until it drives off.
+		static void Wall () => new GameObject ("wall", typeof (BoxCollider)).transform.position = Pos ("car1") - new Vector3 (1.5f, 0f, 0f);
+
 		static float Fill (string name) => GameObject.Find (name).GetComponent<Image> ().fillAmount;
 
 		static float Health (string car) => GameObject.Find (car).transform.FindChild ("playercar_health").FindChild ("healthbar").FindChild ("green").GetComponent<Image> ().fillAmount;
@@ -38,8 +41,11 @@ namespace Tests
 		[Fact]
 		public void EndlessVersusSteersBothHalvesSpawnsScoresAndEndsWhenALifeCountRunsOut ()
 		{
-			string output = HostRun.Run ("wait 1.5", "click endlessversusclick", "wait 2.5", "show");
+			HostRun.Run ("wait 1.5", "click endlessversusclick");
+			Wall ();
+			string output = HostRun.Then ("wait 2.5", "show");
 			Assert.Contains ("scene maincoScene", output);
+			Assert.DoesNotContain ("Exception", output);
 			Vector3 car1 = Pos ("car1"), car2 = Pos ("car2");
 			GameObject life3 = GameObject.Find ("Red3");
 			Assert.True (car1.z > 5f && car2.z > 5f);
@@ -97,7 +103,10 @@ namespace Tests
 		[Fact]
 		public void LevelVersusLoadsTheChosenLevelPlaysToTheLastLifeAndRetriesOnAFreshLevel ()
 		{
-			string output = HostRun.Run ("wait 1.5", "click singleversusclick", "wait 1", "click handleLevel 3", "wait 2.5");
+			HostRun.Run ("wait 1.5", "click singleversusclick", "wait 1", "click handleLevel 3");
+			Wall ();
+			string output = HostRun.Then ("wait 2.5");
+			Assert.DoesNotContain ("Exception", output);
 			Assert.Single (GameObject.FindGameObjectsWithTag ("levels"));
 			output += DriveOffRoad () + DriveOffRoad () + DriveOffRoad () + HostRun.Then ("show", "prefs");
 			Assert.Contains ("text Player2wintext: Player 2 Wins!", output);

@@ -18,7 +18,11 @@ namespace Tests
 		[Fact]
 		public void ACarGoingStraightTakesTheStarsAndPointsHitsTheObstacleAndWins ()
 		{
-			string output = ToLevel1 ("wait 1", "show");
+			ToLevel1 ();
+			// Scenery without a Rigidbody touches the car through the countdown.
+			new GameObject ("wall", typeof (BoxCollider)).transform.position = Of ("playercar0").position - new Vector3 (1.5f, 0f, 0f);
+			string output = HostRun.Then ("wait 1", "show");
+			Assert.DoesNotContain ("Exception:", output);
 			Assert.Contains ("scene mainScene\n", output);
 			Assert.Contains ("text countdowntext: 2\n", output);
 			Assert.Contains ("text firstObjective: Score 2000\n", output);

@@ -198,7 +198,8 @@ namespace Tests
 			Assert.Equal (1f, Time.timeScale);
 			Assert.True (menu.retrybtn.gameObject.activeSelf);
 
-			output = HostRun.Then ("click onpauseclick", "click onmenuclick", change, "click yesbtnclick", "wait 0.5", "show");
+			// The change level button calls changelevel, then opens the confirmation through onmenuclick.
+			output = HostRun.Then ("click onpauseclick", change, "click onmenuclick", "click yesbtnclick", "wait 0.5", "show");
 			Assert.Equal (1f, Time.timeScale);
 			Assert.Contains ("scene " + scene + "\n", output);
 			Assert.DoesNotContain ("Exception:", output);
