@@ -1156,6 +1156,12 @@ public class logicScript : MonoBehaviour
 				onscreenbtns.gameObject.SetActive (false);
 				can_ingameUI.gameObject.SetActive (false);
 				can_pause.gameObject.SetActive (false);
+				can_objective.gameObject.SetActive (true);
+				can_boosters.gameObject.SetActive (true);
+				can_boostersapplied.gameObject.SetActive (true);
+				can_boostersunapplied.gameObject.SetActive (true);
+				countdowntext.gameObject.SetActive (true);
+				playerCarObj.GetComponent<playercarScript> ().PanelRed.gameObject.SetActive (true);
 				getreadyTime = 0.5f;
 				delayObjectiveTime = 6f;
 				backkeyonresult = false;

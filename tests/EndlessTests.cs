@@ -190,10 +190,12 @@ namespace Tests
 		[Fact]
 		public void RetryFromThePauseMenuBeforeAGameOverClearsTheRunAndStartsAgain ()
 		{
-			Endless (null, "wait 5");
+			// The retry's start offers a booster, on the panel that the pause hid.
+			Endless (HostRun.Prefs ("maxlevelbyuser 4", "boostercount 4"), "wait 5");
 			GameObject[] old = Tagged ("levels").Concat (Tagged ("checkpoints")).ToArray ();
 			string output = HostRun.Then ("key Escape", "click retrylevel", "wait 0.5");
 			Assert.DoesNotContain ("Exception:", output);
+			Assert.True (Logic.can_boosters.gameObject.activeInHierarchy);
 			Assert.All (old, go => Assert.True (go == null));
 			Assert.Equal (2, Tagged ("levels").Length);
 			Assert.Equal ("0", Score);
