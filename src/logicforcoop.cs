@@ -1575,15 +1575,15 @@ public class logicforcoop : MonoBehaviour
 			}
 		}
 
-		// A life count of 0 for player 1 means player 2 wins, and the reverse. gameoverStatus
-		// makes this fire once.
+		// A life count of 0 for player 1 means player 2 wins, and the reverse. When a joint
+		// respawn takes both last lives in the same frame, neither wins. gameoverStatus and the
+		// else make this fire once.
 		if (gameStartStatus && !gameoverStatus) {
 			if (lives1 == 0) {
-				Player2won = true;
+				Player2won = lives2 != 0;
 				gameoverStatus = true; 
 				triggerResult ();
-			}
-			if (lives2 == 0) {
+			} else if (lives2 == 0) {
 				Player1won = true;
 				gameoverStatus = true; 
 				triggerResult ();
@@ -1838,10 +1838,11 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	public void increase_Health1(float val){
-		// A refill is ignored at exactly full health. No upper clamp is applied here, so val can
-		// push cur_health1 above max_health.
-		if (cur_health1 != max_health) {
-			cur_health1 = cur_health1 + val;
+		// A refill is ignored at exactly full health and while the car respawns (the respawn has
+		// already reset the count). Health is clamped to max_health, so a later refill cannot
+		// lower the count below 1.
+		if (cur_health1 != max_health && Player1alive) {
+			cur_health1 = Mathf.Min (cur_health1 + val, max_health);
 			playercarScript.collectedPts1 = 0;
 			refillHealth1.fillAmount = 0;
 
@@ -1864,8 +1865,8 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	public void increase_Health2(float val){
-		if (cur_health2 != max_health) {
-			cur_health2 = cur_health2 + val;
+		if (cur_health2 != max_health && Player2alive) {
+			cur_health2 = Mathf.Min (cur_health2 + val, max_health);
 			playercarScript.collectedPts2 = 0;
 			refillHealth2.fillAmount = 0;
 			decreaseHealthCount2 = decreaseHealthCount2 - 1;

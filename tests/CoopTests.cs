@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -69,6 +70,20 @@ namespace Tests
 				Assert.Contains ("text " + text, output);
 			Assert.DoesNotContain ("Player1wintext", output);
 			Assert.DoesNotContain ("Exception", output);
+
+			// After a retry both cars fall off in the same frame three times: one result, with no winner.
+			HostRun.Then ("click retrylevel", "wait 2.5");
+			GameObject[] cars = { GameObject.Find ("car1"), GameObject.Find ("car2") };
+			output = "";
+			for (int i = 0; i < 3; i++) {
+				foreach (GameObject car in cars)
+					car.transform.position += Vector3.down * 20f;
+				output += HostRun.Then ("wait 1");
+			}
+			output += HostRun.Then ("show");
+			Assert.Single (Regex.Matches (output, "Analytics gameOverVersus"));
+			Assert.Contains ("text resultui_score2: Score: ", output);
+			Assert.DoesNotContain ("wintext", output);
 		}
 
 		[Fact]
@@ -91,6 +106,14 @@ namespace Tests
 			Vector3 from = missile.position, target = Pos ("car2");
 			output += HostRun.Then ("click launchMissile1", "wait 2.5");
 			Assert.True (Vector3.Distance ((from + target) / 2f, missile.position) < 0.1f);
+
+			// A refill while the car respawns is refused; after the next hit, one past full health
+			// stops at full, so a second is refused too.
+			output += HostRun.Then ("touch 100 300 0.3");
+			WaitFor (() => GameObject.Find ("car1") == null, 5f);
+			output += HostRun.Then ("click increase_Health1 20");
+			WaitFor (() => GameObject.Find ("car1") != null && Health ("car1") < 1f, 10f);
+			output += HostRun.Then ("click increase_Health1 40", "click increase_Health1 20");
 			Assert.DoesNotContain ("Exception", output);
 		}
 
