@@ -265,7 +265,7 @@ public class logicforcoop : MonoBehaviour
 		// Player 2's camera is rolled half a turn so the upper half of the screen reads upright
 		// for the player across the phone. Update reapplies this roll after every LookAt, which
 		// resets it.
-		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,player2cam.transform.rotation.z + 180);
+		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,180);
 
 		Time.timeScale = 1;
 
@@ -1493,7 +1493,7 @@ public class logicforcoop : MonoBehaviour
 		player2cam.transform.LookAt (new Vector3 (player2CarObj.transform.position.x, player2CarObj.transform.position.y + 1, player2CarObj.transform.position.z + 3));
 		// LookAt above rebuilds the rotation, so the half-turn roll has to be added again every
 		// frame.
-		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,player2cam.transform.rotation.z + 180); 
+		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,180); 
 
 		if (!gameoverStatus && PlayerPrefs.GetInt ("gameMode") == 2) {
 			// When both cars share the same z, neither branch runs and highestpos keeps its
@@ -2223,6 +2223,8 @@ public class logicforcoop : MonoBehaviour
 			destroylevels ();
 			destroycheckpoints ();
 			destroypieces ();
+			// The new run has appended no level yet, so a joint respawn uses the start positions.
+			lvlspawned = false;
 
 			gameoverStatus = false;
 
@@ -2435,7 +2437,7 @@ public class logicforcoop : MonoBehaviour
 			((MonoBehaviour)Camera.main.GetComponent ("BloomOptimized")).enabled = true;
 			((MonoBehaviour)Camera.main.GetComponent ("ColorCorrectionCurves")).enabled = true;
 			((MonoBehaviour)player2cam.GetComponent ("BloomOptimized")).enabled = true;
-			((MonoBehaviour)player2cam.GetComponent ("ColorCorrectionCurves")).enabled = false;
+			((MonoBehaviour)player2cam.GetComponent ("ColorCorrectionCurves")).enabled = true;
 
 			quality_btn.gameObject.GetComponentInChildren<Text> ().text = "Quality:Medium";
 		} else if (QualitySettings.GetQualityLevel () == 2) {
