@@ -265,7 +265,7 @@ public class logicforcoop : MonoBehaviour
 		// Player 2's camera is rolled half a turn so the upper half of the screen reads upright
 		// for the player across the phone. Update reapplies this roll after every LookAt, which
 		// resets it.
-		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,player2cam.transform.rotation.z + 180);
+		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,180);
 
 		Time.timeScale = 1;
 
@@ -1493,7 +1493,7 @@ public class logicforcoop : MonoBehaviour
 		player2cam.transform.LookAt (new Vector3 (player2CarObj.transform.position.x, player2CarObj.transform.position.y + 1, player2CarObj.transform.position.z + 3));
 		// LookAt above rebuilds the rotation, so the half-turn roll has to be added again every
 		// frame.
-		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,player2cam.transform.rotation.z + 180); 
+		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,180); 
 
 		if (!gameoverStatus && PlayerPrefs.GetInt ("gameMode") == 2) {
 			// When both cars share the same z, neither branch runs and highestpos keeps its
@@ -1575,15 +1575,15 @@ public class logicforcoop : MonoBehaviour
 			}
 		}
 
-		// A life count of 0 for player 1 means player 2 wins, and the reverse. gameoverStatus
-		// makes this fire once.
+		// A life count of 0 for player 1 means player 2 wins, and the reverse. When a joint
+		// respawn takes both last lives in the same frame, neither wins. gameoverStatus and the
+		// else make this fire once.
 		if (gameStartStatus && !gameoverStatus) {
 			if (lives1 == 0) {
-				Player2won = true;
+				Player2won = lives2 != 0;
 				gameoverStatus = true; 
 				triggerResult ();
-			}
-			if (lives2 == 0) {
+			} else if (lives2 == 0) {
 				Player1won = true;
 				gameoverStatus = true; 
 				triggerResult ();
@@ -1838,10 +1838,11 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	public void increase_Health1(float val){
-		// A refill is ignored at exactly full health. No upper clamp is applied here, so val can
-		// push cur_health1 above max_health.
-		if (cur_health1 != max_health) {
-			cur_health1 = cur_health1 + val;
+		// A refill is ignored at exactly full health and while the car respawns (the respawn has
+		// already reset the count). Health is clamped to max_health, so a later refill cannot
+		// lower the count below 1.
+		if (cur_health1 != max_health && Player1alive) {
+			cur_health1 = Mathf.Min (cur_health1 + val, max_health);
 			playercarScript.collectedPts1 = 0;
 			refillHealth1.fillAmount = 0;
 
@@ -1864,8 +1865,8 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	public void increase_Health2(float val){
-		if (cur_health2 != max_health) {
-			cur_health2 = cur_health2 + val;
+		if (cur_health2 != max_health && Player2alive) {
+			cur_health2 = Mathf.Min (cur_health2 + val, max_health);
 			playercarScript.collectedPts2 = 0;
 			refillHealth2.fillAmount = 0;
 			decreaseHealthCount2 = decreaseHealthCount2 - 1;
@@ -2222,6 +2223,8 @@ public class logicforcoop : MonoBehaviour
 			destroylevels ();
 			destroycheckpoints ();
 			destroypieces ();
+			// The new run has appended no level yet, so a joint respawn uses the start positions.
+			lvlspawned = false;
 
 			gameoverStatus = false;
 
@@ -2434,7 +2437,7 @@ public class logicforcoop : MonoBehaviour
 			((MonoBehaviour)Camera.main.GetComponent ("BloomOptimized")).enabled = true;
 			((MonoBehaviour)Camera.main.GetComponent ("ColorCorrectionCurves")).enabled = true;
 			((MonoBehaviour)player2cam.GetComponent ("BloomOptimized")).enabled = true;
-			((MonoBehaviour)player2cam.GetComponent ("ColorCorrectionCurves")).enabled = false;
+			((MonoBehaviour)player2cam.GetComponent ("ColorCorrectionCurves")).enabled = true;
 
 			quality_btn.gameObject.GetComponentInChildren<Text> ().text = "Quality:Medium";
 		} else if (QualitySettings.GetQualityLevel () == 2) {
