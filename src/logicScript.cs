@@ -246,7 +246,7 @@ public class logicScript : MonoBehaviour
 		float fovchange;
 		Vector3 shadowPos;
 		bool ratings;
-		BaseEventData abc;
+		BaseEventData buttonEventData;
 		public Button[] allbtns;
 		int retrytimes;
 		int totalretries;
@@ -336,10 +336,10 @@ public class logicScript : MonoBehaviour
 				// Every Animator in the scene except the in-game booster icon is removed from its
 				// object. Level props are left static, and the booster icon can still play its
 				// clips.
-				Animator[] ur = FindObjectsOfType<Animator> ();
-				for (int i = 0; i < ur.Length; i++) {
-						if (ur [i].gameObject != BoosterInGame) {
-								Destroy (ur [i].GetComponent<Animator> ());
+				Animator[] animators = FindObjectsOfType<Animator> ();
+				for (int i = 0; i < animators.Length; i++) {
+						if (animators [i].gameObject != BoosterInGame) {
+								Destroy (animators [i].GetComponent<Animator> ());
 						}
 				}
 		}
@@ -891,22 +891,22 @@ public class logicScript : MonoBehaviour
 
 		void taglayer ()
 		{
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
 						// Every box collider except the finish line and the car first goes on the
 						// "ramp" layer. taglayerroad runs right after and moves the "road" ones
 						// back, so the two calls must stay in this order.
-						if (!fdsk [i].CompareTag ("FinishLine") && !fdsk [i].CompareTag ("playercar")) {
-								fdsk [i].gameObject.layer = LayerMask.NameToLayer ("ramp");
+						if (!boxColliders [i].CompareTag ("FinishLine") && !boxColliders [i].CompareTag ("playercar")) {
+								boxColliders [i].gameObject.layer = LayerMask.NameToLayer ("ramp");
 						}
 				}
 		}
 		void taglayerroad ()
 		{
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
-						if (fdsk [i].CompareTag ("road")) {
-								fdsk [i].gameObject.layer = LayerMask.NameToLayer ("road");
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
+						if (boxColliders [i].CompareTag ("road")) {
+								boxColliders [i].gameObject.layer = LayerMask.NameToLayer ("road");
 						}
 				}
 		}
@@ -1121,9 +1121,9 @@ public class logicScript : MonoBehaviour
 				targetObj.transform.localScale = new Vector3 (newscale, newscale, newscale);
 		}
 		//adding level to the list in endless mode
-		void addLeveltothelist (GameObject abc)
+		void addLeveltothelist (GameObject level)
 		{
-				PrevLevel.Add (abc);
+				PrevLevel.Add (level);
 				removelevel ();
 		}
 		//removing level from the list in endless mode
@@ -1736,31 +1736,31 @@ public class logicScript : MonoBehaviour
 	
 		void changeroadmass ()
 		{
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
 						// Every box collider not in one of these gameplay tags is retagged "road".
 						// This must run before taglayer and taglayerroad, which pick layers by
 						// tag.
-						if (!fdsk [i].CompareTag ("deductscore") && !fdsk [i].CompareTag ("boxdestroy") && !fdsk [i].CompareTag ("stars") && !fdsk [i].CompareTag ("playercar") && !fdsk [i].CompareTag ("pieces") && !fdsk [i].CompareTag ("ramp") && !fdsk [i].CompareTag ("FinishLine")) {
-								fdsk [i].tag = "road";
+						if (!boxColliders [i].CompareTag ("deductscore") && !boxColliders [i].CompareTag ("boxdestroy") && !boxColliders [i].CompareTag ("stars") && !boxColliders [i].CompareTag ("playercar") && !boxColliders [i].CompareTag ("pieces") && !boxColliders [i].CompareTag ("ramp") && !boxColliders [i].CompareTag ("FinishLine")) {
+								boxColliders [i].tag = "road";
 						}
-						if (fdsk [i].CompareTag ("ramp") && fdsk [i].GetComponent<Rigidbody> () != null) {
+						if (boxColliders [i].CompareTag ("ramp") && boxColliders [i].GetComponent<Rigidbody> () != null) {
 								// Heavy mass and continuous detection stop ramps from being shoved
 								// by the fast car or tunnelled through at speed 153.
-								fdsk [i].GetComponent<Rigidbody> ().mass = 1000;
-								fdsk [i].GetComponent<Rigidbody> ().collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
+								boxColliders [i].GetComponent<Rigidbody> ().mass = 1000;
+								boxColliders [i].GetComponent<Rigidbody> ().collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
 						}
 				}
 		}
 		void changeroadpos ()
 		{
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
-						if (!fdsk [i].CompareTag ("deductscore") && !fdsk [i].CompareTag ("boxdestroy") && !fdsk [i].CompareTag ("stars")) {
-								if (fdsk [i].transform.localPosition.y <= -515) {
-										if (fdsk [i].transform.localPosition.y >= -518) {
-												if (fdsk [i].transform.localScale.z > 50) {
-														fdsk [i].transform.localPosition = new Vector3 (fdsk [i].transform.localPosition.x, -517.8469f, fdsk [i].transform.localPosition.z);
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
+						if (!boxColliders [i].CompareTag ("deductscore") && !boxColliders [i].CompareTag ("boxdestroy") && !boxColliders [i].CompareTag ("stars")) {
+								if (boxColliders [i].transform.localPosition.y <= -515) {
+										if (boxColliders [i].transform.localPosition.y >= -518) {
+												if (boxColliders [i].transform.localScale.z > 50) {
+														boxColliders [i].transform.localPosition = new Vector3 (boxColliders [i].transform.localPosition.x, -517.8469f, boxColliders [i].transform.localPosition.z);
 												}
 										}
 								}
@@ -1770,18 +1770,18 @@ public class logicScript : MonoBehaviour
 
 		void tagmovingobjs ()
 		{
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
-						if (fdsk [i].GetComponent<movingobject> () != null) {
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
+						if (boxColliders [i].GetComponent<movingobject> () != null) {
                                // Moving objects count as obstacles, except this one named
                                // platform, which is drivable ground.
-                               if (fdsk[i].name != "playarea 2 (4)")
+                               if (boxColliders[i].name != "playarea 2 (4)")
                                {
-                                    fdsk[i].tag = "deductscore";
+                                    boxColliders[i].tag = "deductscore";
                                 }
                                 else
                                 {
-                                    fdsk[i].tag = "road";
+                                    boxColliders[i].tag = "road";
                                 }
 						}
 				}
@@ -1789,11 +1789,11 @@ public class logicScript : MonoBehaviour
 
 		void changemovinggrdpos ()
 		{
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
-						if (fdsk [i].name == "playarea 2 (4)" && fdsk [i].GetComponent<movingobject> () != null) {
-								fdsk [i].transform.SetParent (GameObject.FindGameObjectWithTag ("levels").transform);
-								fdsk [i].transform.localPosition = new Vector3 (fdsk [i].transform.localPosition.x, -517.8469f, fdsk [i].transform.localPosition.z);
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
+						if (boxColliders [i].name == "playarea 2 (4)" && boxColliders [i].GetComponent<movingobject> () != null) {
+								boxColliders [i].transform.SetParent (GameObject.FindGameObjectWithTag ("levels").transform);
+								boxColliders [i].transform.localPosition = new Vector3 (boxColliders [i].transform.localPosition.x, -517.8469f, boxColliders [i].transform.localPosition.z);
 						}
 				}
 		}
@@ -1831,10 +1831,10 @@ public class logicScript : MonoBehaviour
 		void iskinematiconDeductscore ()
 		{
 
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
-						if (fdsk [i].tag == "deductscore" && fdsk [i].attachedRigidbody != null) {
-								fdsk [i].attachedRigidbody.isKinematic = true;
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
+						if (boxColliders [i].tag == "deductscore" && boxColliders [i].attachedRigidbody != null) {
+								boxColliders [i].attachedRigidbody.isKinematic = true;
 						}
 				}
 		}
@@ -2424,20 +2424,20 @@ public class logicScript : MonoBehaviour
 
 		void changeinfallobject ()
 		{
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
-						if (fdsk [i].gameObject.name == "object") {
-								fdsk [i].gameObject.tag = "deductscore";
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
+						if (boxColliders [i].gameObject.name == "object") {
+								boxColliders [i].gameObject.tag = "deductscore";
 						}
 				}
 		}
 
 		void tagDeductscore ()
 		{
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
-						if (!fdsk [i].CompareTag ("donotscore") || !fdsk [i].CompareTag ("road") || !fdsk [i].CompareTag ("ramp") || !fdsk [i].CompareTag ("playercar") || !fdsk [i].CompareTag ("boxdestroy")) {
-								fdsk [i].gameObject.tag = "deductscore";
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
+						if (!boxColliders [i].CompareTag ("donotscore") || !boxColliders [i].CompareTag ("road") || !boxColliders [i].CompareTag ("ramp") || !boxColliders [i].CompareTag ("playercar") || !boxColliders [i].CompareTag ("boxdestroy")) {
+								boxColliders [i].gameObject.tag = "deductscore";
 						}
 				}
 		}
@@ -2870,7 +2870,7 @@ public class logicScript : MonoBehaviour
 				EventTrigger.Entry entry = new EventTrigger.Entry ();
 				entry.eventID = EventTriggerType.PointerDown;
 				entry.callback.AddListener ((eventData) => {
-						btnscaleupAuto (abc);
+						btnscaleupAuto (buttonEventData);
 				});
 				trigger.triggers.Add (entry);
 		}
@@ -3229,11 +3229,11 @@ public class logicScript : MonoBehaviour
 
 		void changemovingobject ()
 		{
-				BoxCollider[] fdsk = FindObjectsOfType<BoxCollider>();
-				for (int i = 0; i < fdsk.Length; i++) {
-						if (fdsk [i].gameObject.name == "movingobject (" + i + ")") {
+				BoxCollider[] boxColliders = FindObjectsOfType<BoxCollider>();
+				for (int i = 0; i < boxColliders.Length; i++) {
+						if (boxColliders [i].gameObject.name == "movingobject (" + i + ")") {
 								Debug.Log ("Done" + i);
-								fdsk [i].gameObject.tag = "deductscore";
+								boxColliders [i].gameObject.tag = "deductscore";
 						}
 				}
 		}

@@ -311,40 +311,40 @@ public class logicforcoop : MonoBehaviour
 		
 		// Every collectible in the scene takes the mesh from the collectpointschng resource and
 		// gets a 7-unit cube collider.
-		GameObject[] gareff = GameObject.FindGameObjectsWithTag ("boxdestroy");
-		GameObject effs = Resources.Load("gameObjects/collectpointschng") as GameObject;
+		GameObject[] collectpts = GameObject.FindGameObjectsWithTag ("boxdestroy");
+		GameObject newobj = Resources.Load("gameObjects/collectpointschng") as GameObject;
 
-		for (int i = 0; i < gareff.Length; i++) {
-			gareff [i].GetComponent<MeshFilter> ().sharedMesh = effs.GetComponent<MeshFilter> ().sharedMesh;
-			gareff [i].GetComponent<BoxCollider> ().size = new Vector3 (7f, 7f, 7f);
+		for (int i = 0; i < collectpts.Length; i++) {
+			collectpts [i].GetComponent<MeshFilter> ().sharedMesh = newobj.GetComponent<MeshFilter> ().sharedMesh;
+			collectpts [i].GetComponent<BoxCollider> ().size = new Vector3 (7f, 7f, 7f);
 		}
 	}
 
 	private void changeroadmass(){
 
-		BoxCollider[] gareff = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
 
-		foreach (BoxCollider effs in gareff) {
+		foreach (BoxCollider boxCollider in boxColliders) {
 			// Every BoxCollider without one of these tags becomes road, including colliders in
 			// levels already present.
-			if(!effs.CompareTag("deductscore") && !effs.CompareTag("boxdestroy") && !effs.CompareTag("stars") && !effs.CompareTag("playercar") && !effs.CompareTag("pieces") && !effs.CompareTag("ramp") && !effs.CompareTag("FinishLine")){
-				effs.tag = "road";
+			if(!boxCollider.CompareTag("deductscore") && !boxCollider.CompareTag("boxdestroy") && !boxCollider.CompareTag("stars") && !boxCollider.CompareTag("playercar") && !boxCollider.CompareTag("pieces") && !boxCollider.CompareTag("ramp") && !boxCollider.CompareTag("FinishLine")){
+				boxCollider.tag = "road";
 			}
 		}
 	}
 
 	private void  changeroadpos(){
 
-		BoxCollider[] gareff = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
-		foreach (BoxCollider effs in gareff) {
-			if(!effs.CompareTag("deductscore") && !effs.CompareTag("boxdestroy") && !effs.CompareTag("stars")  )
+		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		foreach (BoxCollider boxCollider in boxColliders) {
+			if(!boxCollider.CompareTag("deductscore") && !boxCollider.CompareTag("boxdestroy") && !boxCollider.CompareTag("stars")  )
 			{
-				if(effs.transform.localPosition.y <= -515) 
+				if(boxCollider.transform.localPosition.y <= -515) 
 				{
-					if(effs.transform.localPosition.y >= -518) 
+					if(boxCollider.transform.localPosition.y >= -518) 
 					{
-						if(effs.transform.localScale.z > 50){
-							effs.transform.localPosition = new Vector3 (effs.transform.localPosition.x, -517.8469f, effs.transform.localPosition.z);
+						if(boxCollider.transform.localScale.z > 50){
+							boxCollider.transform.localPosition = new Vector3 (boxCollider.transform.localPosition.x, -517.8469f, boxCollider.transform.localPosition.z);
 						}
 					}
 				}
@@ -353,27 +353,27 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	private void tagmovingobjs(){
-		BoxCollider[] gbit = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
 
 		// Any BoxCollider with a movingobject component becomes an obstacle, except the one named
 		// "playarea 2 (4)", which is treated as road.
-		for (int bi = 0; bi < gbit.Length; bi = bi + 1) {
-			if (gbit [bi].GetComponent<movingobject> () != null) {
-				if (gbit [bi].name != "playarea 2 (4)") {
-					gbit [bi].tag = "deductscore";
+		for (int i = 0; i < boxColliders.Length; i = i + 1) {
+			if (boxColliders [i].GetComponent<movingobject> () != null) {
+				if (boxColliders [i].name != "playarea 2 (4)") {
+					boxColliders [i].tag = "deductscore";
 				} else {
-					gbit [bi].tag = "road";
+					boxColliders [i].tag = "road";
 				}
 			}
 		}
 	}
 	private void changemovinggrdpos(){
-		BoxCollider[] gmot = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
 
-		for (int mi = 0; mi < gmot.Length; mi = mi + 1) {
-			if (gmot[mi].name == "playarea 2 (4)" && gmot [mi].GetComponent<movingobject> () != null) {
-				gmot [mi].gameObject.transform.parent.transform.localPosition = new  Vector3 (gmot [mi].gameObject.transform.parent.transform.localPosition.x, -516.4f, gmot [mi].gameObject.transform.parent.transform.localPosition.z);
-				gmot[mi].transform.localPosition = new Vector3 (gmot[mi].transform.localPosition.x, -1.4469f, gmot[mi].transform.localPosition.z);
+		for (int i = 0; i < boxColliders.Length; i = i + 1) {
+			if (boxColliders[i].name == "playarea 2 (4)" && boxColliders [i].GetComponent<movingobject> () != null) {
+				boxColliders [i].gameObject.transform.parent.transform.localPosition = new  Vector3 (boxColliders [i].gameObject.transform.parent.transform.localPosition.x, -516.4f, boxColliders [i].gameObject.transform.parent.transform.localPosition.z);
+				boxColliders[i].transform.localPosition = new Vector3 (boxColliders[i].transform.localPosition.x, -1.4469f, boxColliders[i].transform.localPosition.z);
 			}
 		}
 	}
@@ -413,9 +413,9 @@ public class logicforcoop : MonoBehaviour
 
 		// Every element under the result canvas scales in from zero, except those tagged
 		// DontScale.
-		foreach (Transform effs in can_result.gameObject.GetComponentsInChildren<Transform>()) {
-			if (!effs.CompareTag ("DontScale")) {
-				UIEffects.scaleElement (effs.gameObject, Vector3.zero, new Vector3 (1.0f, 1.0f, 1.0f), 1.0f, start);
+		foreach (Transform child in can_result.gameObject.GetComponentsInChildren<Transform>()) {
+			if (!child.CompareTag ("DontScale")) {
+				UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (1.0f, 1.0f, 1.0f), 1.0f, start);
 			}
 		}
 
@@ -602,25 +602,25 @@ public class logicforcoop : MonoBehaviour
 
 	private void taglayer(){
 
-		BoxCollider[] game = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
 
 		// Every non-car collider not on the Player layer goes to the ramp layer first.
 		// taglayerroad must run after this to move road-tagged colliders to the road layer.
-		for(int i=0 ; i < game.Length ; i=i+1) {
-			if (!game [i].CompareTag ("playercar")) {
-				if (game [i].gameObject.layer != LayerMask.NameToLayer ("Player")) {
-					game [i].gameObject.layer = LayerMask.NameToLayer ("ramp");
+		for(int i=0 ; i < boxColliders.Length ; i=i+1) {
+			if (!boxColliders [i].CompareTag ("playercar")) {
+				if (boxColliders [i].gameObject.layer != LayerMask.NameToLayer ("Player")) {
+					boxColliders [i].gameObject.layer = LayerMask.NameToLayer ("ramp");
 				}
 			}
 		}
 	}
 
 	private void taglayerroad(){
-		BoxCollider[] game = Object.FindObjectsOfType<BoxCollider> () as BoxCollider[];
+		BoxCollider[] boxColliders = Object.FindObjectsOfType<BoxCollider> () as BoxCollider[];
 
-		for (int i = 0; i < game.Length; i = i + 1) {
-			if (game[i].CompareTag ("road")) {
-				game [i].gameObject.layer = LayerMask.NameToLayer ("road");
+		for (int i = 0; i < boxColliders.Length; i = i + 1) {
+			if (boxColliders[i].CompareTag ("road")) {
+				boxColliders [i].gameObject.layer = LayerMask.NameToLayer ("road");
 			}	
 		}
 	}
@@ -1617,11 +1617,11 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	private void changeinfallobject(){
-		BoxCollider[] gbs = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
-		foreach (BoxCollider ssr in gbs) {
+		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		foreach (BoxCollider boxCollider in boxColliders) {
 			// Colliders on objects named exactly "object" are treated as obstacles.
-			if (ssr.gameObject.name == "object") {
-				ssr.gameObject.tag = "deductscore";
+			if (boxCollider.gameObject.name == "object") {
+				boxCollider.gameObject.tag = "deductscore";
 			}
 		}
 	}

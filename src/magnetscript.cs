@@ -35,13 +35,13 @@ public class magnetScript : MonoBehaviour {
 		
 	}
 	
-	void lerpTocar (GameObject abc)
+	void lerpTocar (GameObject box)
 	
 	{
 		
 		// Moves a fraction of Time.deltaTime / 10.5 of the remaining gap each frame, so the box
 		// eases in and slows near the parent vehicle; needs a parent.
-		abc.transform.position = Vector3.Lerp(abc.transform.position , gameObject.transform.parent.gameObject.transform.position , Time.deltaTime / 10.5f);
+		box.transform.position = Vector3.Lerp(box.transform.position , gameObject.transform.parent.gameObject.transform.position , Time.deltaTime / 10.5f);
 		
 	}
 	
