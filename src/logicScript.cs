@@ -2269,11 +2269,11 @@ public class logicScript : MonoBehaviour
 
 		void newlvlspawn ()
 		{
-				GameObject tempinstance = (GameObject)Instantiate ((GameObject)Resources.Load ("levels/level" + newlvlgen () + "Obj", typeof(GameObject)));
-				GameObject tempinstance2 = (GameObject)Instantiate ((GameObject)Resources.Load ("gameObjects/checkpoint", typeof(GameObject)));
+				GameObject newlvlobj = (GameObject)Instantiate ((GameObject)Resources.Load ("levels/level" + newlvlgen () + "Obj", typeof(GameObject)));
+				GameObject checkpointObj = (GameObject)Instantiate ((GameObject)Resources.Load ("gameObjects/checkpoint", typeof(GameObject)));
 
-				addLeveltothelist (tempinstance);
-				newlvlpos = tempinstance.transform.position;
+				addLeveltothelist (newlvlobj);
+				newlvlpos = newlvlobj.transform.position;
 				// Adding the prefab's own position and then subtracting the old end's y and x
 				// leaves x and y at the prefab's values. Only z is chained: the new segment starts
 				// at the old marker's z plus the prefab's z, minus 100, so the two overlap. For
@@ -2285,7 +2285,7 @@ public class logicScript : MonoBehaviour
 
 				newlvlpos.y = newlvlpos.y - oldlevelendpos.y;
 				newlvlpos.x = newlvlpos.x - oldlevelendpos.x;
-				tempinstance.transform.position = newlvlpos;
+				newlvlobj.transform.position = newlvlpos;
 
 				if (GameObject.Find ("targetSphere") != null) {
 						GameObject.Find ("targetSphere").SetActive (false);					
@@ -2310,7 +2310,7 @@ public class logicScript : MonoBehaviour
 				// The checkpoint marker sits 48.1 units into the new segment, just right of
 				// centre.
 				checkpointPos.z = checkpointPos.z + 48.1f;
-				tempinstance2.transform.position = checkpointPos;
+				checkpointObj.transform.position = checkpointPos;
 				
 				// Each new segment goes through the same setup passes as the first one in
 				// triggerGameStart. These passes scan every BoxCollider in the scene, so segments
@@ -3240,9 +3240,9 @@ public class logicScript : MonoBehaviour
 
 		void destroypieces ()
 		{
-				GameObject[] collectpts = GameObject.FindGameObjectsWithTag ("pieces");
-				for (int i = 0; i < collectpts.Length; i++) {
-						Destroy (collectpts [i]);
+				GameObject[] pieces = GameObject.FindGameObjectsWithTag ("pieces");
+				for (int i = 0; i < pieces.Length; i++) {
+						Destroy (pieces [i]);
 				}
 		}
 

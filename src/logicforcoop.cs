@@ -1627,10 +1627,10 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	private void destroypieces(){
-		GameObject[] grabit = GameObject.FindGameObjectsWithTag ("pieces");
+		GameObject[] pieces = GameObject.FindGameObjectsWithTag ("pieces");
 
-		for (int i = 0; i < grabit.Length; i = i + 1) {
-			Destroy (grabit [i]);
+		for (int i = 0; i < pieces.Length; i = i + 1) {
+			Destroy (pieces [i]);
 		}
 
 

@@ -105,7 +105,7 @@ public class menuScript : MonoBehaviour {
 	bool dontMovecar;
 	public GameObject UIPointerTutorial;
 	int checkiftutorialdone;
-	bool insettingshowing;
+	bool settingsClosed;
 	bool shouldbeep;
 	int counterForSort;
 	Vector3 animPos;
@@ -250,10 +250,9 @@ public class menuScript : MonoBehaviour {
 			orig_ach7Pos,orig_ach8Pos,orig_ach9Pos,orig_ach10Pos,orig_ach11Pos
 		};
 		secondSetting = GameObject.FindGameObjectWithTag("secondsetting");
-		// The second settings panel starts hidden. insettingshowing = true means the next
-		// handleSetting call opens it.
+		// The second settings panel starts hidden, and the next handleSetting call opens it.
 		secondSetting.gameObject.SetActive(false);
-		insettingshowing = true;
+		settingsClosed = true;
 		checkAchvments();
 		checkAchvmentAnim();
 		greyAchvments();
@@ -2355,13 +2354,13 @@ public class menuScript : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// This toggles the settings fan-out. insettingshowing = true means closed. Opening rotates the
+	/// This toggles the settings fan-out. Opening rotates the
 	/// gear to -100 on z and slides the music and sign-in buttons to their active positions.
 	/// Closing rotates toward -250.
 	/// </summary>
 	public void handleSetting() {
 		settingRot = GameObject.FindGameObjectWithTag("settingicon");
-		if (!insettingshowing) {
+		if (!settingsClosed) {
 			
 			LeanTween.value(settingRot.gameObject,settingRot.gameObject.transform.localRotation.eulerAngles,new Vector3(settingRot.gameObject.transform.localRotation.eulerAngles.x,settingRot.gameObject.transform.localRotation.eulerAngles.y,-250),0.7f).setOnUpdate((Vector3 newVal)=>{
 				settingRot.gameObject.transform.localRotation = Quaternion.Euler(newVal);
@@ -2370,8 +2369,8 @@ public class menuScript : MonoBehaviour {
 			
 			LeanTween.moveLocal(GPlayservicesObj.gameObject,GPlayservicesObj.GetComponent<UITransformHandler>().inActivePosition,0.25f);
 			LeanTween.moveLocal(musicOBj.gameObject,musicOBj.GetComponent<UITransformHandler>().inActivePosition,0.25f);
-			insettingshowing=true;
-		}else if(insettingshowing) {
+			settingsClosed=true;
+		}else if(settingsClosed) {
 			
 			LeanTween.value(settingRot.gameObject,settingRot.gameObject.transform.localRotation.eulerAngles,new Vector3(settingRot.gameObject.transform.localRotation.eulerAngles.x,settingRot.gameObject.transform.localRotation.eulerAngles.y,-100),0.7f).setOnUpdate((Vector3 newVal)=>{
 				settingRot.gameObject.transform.localRotation = Quaternion.Euler(newVal);
@@ -2380,7 +2379,7 @@ public class menuScript : MonoBehaviour {
 			secondSetting.gameObject.SetActive(true);
 			LeanTween.moveLocal(musicOBj.gameObject,musicOBj.GetComponent<UITransformHandler>().activePosition,0.25f);
 			LeanTween.moveLocal(GPlayservicesObj.gameObject,GPlayservicesObj.GetComponent<UITransformHandler>().activePosition,0.25f);
-			insettingshowing=false;
+			settingsClosed=false;
 		}
 		
 	}
@@ -2535,7 +2534,7 @@ public class menuScript : MonoBehaviour {
 			}
 		}
 		// This third pass appends the fully claimed (grey) cards last. The colour compared here
-		// must stay identical to amber3 in greyAchvments, or these cards would be counted in
+		// must stay identical to darkGrey in greyAchvments, or these cards would be counted in
 		// neither pass and the ordering would break.
 		for(int i=0;i<allAchievements.Length;i++) {
 			if(allAchievements[i].transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color == new Color(65f/255f,65f/255f,65f/255f)) {
@@ -2589,66 +2588,65 @@ public class menuScript : MonoBehaviour {
 	/// together.
 	/// </summary>
 	public void greyAchvments() {
-		// These reuse the names of the live palette but hold grey values. The first one, 65/255 on
-		// each channel, is compared by value in checkAchvmentAnim.
-		Color amber3 = new Color(65f/255f,65f/255f,65f/255f);
-		Color perrywinkle = new Color(95f/255f,95f/255f,95f/255f);
-		Color landing_grey= new Color(100f/255f,100f/255f,100f/255f);
+		// darkGrey, 65/255 on each channel, is compared by value in checkAchvmentAnim.
+		Color darkGrey = new Color(65f/255f,65f/255f,65f/255f);
+		Color midGrey = new Color(95f/255f,95f/255f,95f/255f);
+		Color lightGrey= new Color(100f/255f,100f/255f,100f/255f);
 		//For achievement objects that are claimed
 		if (PlayerPrefs.GetInt("achievement3completed") == 1) {
-			achievement1.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement1.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement1.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement1.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement1.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement1.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement6completed") == 1) {
-			achievement2.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement2.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement2.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement2.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement2.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement2.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement7completed") == 1) {
-			achievement3.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement3.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement3.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement3.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement3.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement3.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement9completed") == 1) {
-			achievement4.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement4.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement4.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement4.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement4.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement4.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement10completed") == 1) {
-			achievement5.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement5.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement5.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement5.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement5.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement5.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement11completed") == 1) {
-			achievement6.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement6.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement6.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement6.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement6.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement6.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement14completed") == 1) {
-			achievement7.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement7.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement7.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement7.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement7.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement7.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement16completed") == 1) {
-			achievement8.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement8.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement8.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement8.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement8.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement8.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement19completed") == 1) {
-			achievement9.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement9.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement9.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement9.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement9.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement9.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement20completed") == 1) {
-			achievement10.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement10.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement10.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement10.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement10.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement10.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 		if (PlayerPrefs.GetInt("achievement22completed") == 1) {
-			achievement11.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = amber3;
-			achievement11.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = perrywinkle;
-			achievement11.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = landing_grey;
+			achievement11.transform.FindChild("bgImg (1)").gameObject.GetComponent<Image>().color = darkGrey;
+			achievement11.transform.FindChild("bgImg").gameObject.GetComponent<Image>().color = midGrey;
+			achievement11.transform.FindChild("achievementIcon").gameObject.GetComponent<Image>().color = lightGrey;
 		}
 
 	}
