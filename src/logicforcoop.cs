@@ -322,7 +322,7 @@ public class logicforcoop : MonoBehaviour
 
 	private void changeroadmass(){
 
-		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = Object.FindObjectsOfType<BoxCollider>();
 
 		foreach (BoxCollider boxCollider in boxColliders) {
 			// Every BoxCollider without one of these tags becomes road, including colliders in
@@ -335,7 +335,7 @@ public class logicforcoop : MonoBehaviour
 
 	private void  changeroadpos(){
 
-		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = Object.FindObjectsOfType<BoxCollider>();
 		foreach (BoxCollider boxCollider in boxColliders) {
 			if(!boxCollider.CompareTag("deductscore") && !boxCollider.CompareTag("boxdestroy") && !boxCollider.CompareTag("stars")  )
 			{
@@ -353,7 +353,7 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	private void tagmovingobjs(){
-		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = Object.FindObjectsOfType<BoxCollider>();
 
 		// Any BoxCollider with a movingobject component becomes an obstacle, except the one named
 		// "playarea 2 (4)", which is treated as road.
@@ -368,7 +368,7 @@ public class logicforcoop : MonoBehaviour
 		}
 	}
 	private void changemovinggrdpos(){
-		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = Object.FindObjectsOfType<BoxCollider>();
 
 		for (int i = 0; i < boxColliders.Length; i = i + 1) {
 			if (boxColliders[i].name == "playarea 2 (4)" && boxColliders [i].GetComponent<movingobject> () != null) {
@@ -533,8 +533,8 @@ public class logicforcoop : MonoBehaviour
 		Player2won = false;
 
 		// The scores are reset by the caller. Only the labels are cleared here.
-		ui_score1.text = ((int)0).ToString ();
-		ui_score2.text = ((int)0).ToString ();
+		ui_score1.text = 0.ToString ();
+		ui_score2.text = 0.ToString ();
 
 		player1CarObj.gameObject.SetActive (true);
 		player2CarObj.gameObject.SetActive (true);
@@ -602,7 +602,7 @@ public class logicforcoop : MonoBehaviour
 
 	private void taglayer(){
 
-		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = Object.FindObjectsOfType<BoxCollider>();
 
 		// Every non-car collider not on the Player layer goes to the ramp layer first.
 		// taglayerroad must run after this to move road-tagged colliders to the road layer.
@@ -616,7 +616,7 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	private void taglayerroad(){
-		BoxCollider[] boxColliders = Object.FindObjectsOfType<BoxCollider> () as BoxCollider[];
+		BoxCollider[] boxColliders = Object.FindObjectsOfType<BoxCollider> ();
 
 		for (int i = 0; i < boxColliders.Length; i = i + 1) {
 			if (boxColliders[i].CompareTag ("road")) {
@@ -1617,7 +1617,7 @@ public class logicforcoop : MonoBehaviour
 	}
 
 	private void changeinfallobject(){
-		BoxCollider[] boxColliders = (BoxCollider[])Object.FindObjectsOfType<BoxCollider>() as BoxCollider[];
+		BoxCollider[] boxColliders = Object.FindObjectsOfType<BoxCollider>();
 		foreach (BoxCollider boxCollider in boxColliders) {
 			// Colliders on objects named exactly "object" are treated as obstacles.
 			if (boxCollider.gameObject.name == "object") {

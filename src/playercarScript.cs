@@ -487,8 +487,7 @@ public class playercarScript : MonoBehaviour {
 	public void oncollisioncar1(GameObject boxcd){
 		sfx_crash.Play();
 		boxcd.GetComponent<Rigidbody>().gameObject.SetActive(false);
-		float _minus = 20;
-		logiccoopRef.GetComponent<logicforcoop>().decrease_Health1 (_minus);
+		logiccoopRef.GetComponent<logicforcoop>().decrease_Health1 (20);
 		// Overwrites the whole velocity. Any sideways and vertical motion is removed, and the car
 		// continues straight ahead at 145.
 		gameObject.GetComponent<Rigidbody>().velocity = new Vector3 (0, 0, 145);
@@ -524,8 +523,7 @@ public class playercarScript : MonoBehaviour {
 	public void oncollisioncar2(GameObject boxcd){
 		sfx_crash.Play();
 		boxcd.GetComponent<Rigidbody>().gameObject.SetActive(false);
-		float _minus = 20;
-		logiccoopRef.GetComponent<logicforcoop>().decrease_Health2 (_minus);
+		logiccoopRef.GetComponent<logicforcoop>().decrease_Health2 (20);
 		gameObject.GetComponent<Rigidbody>().velocity = new Vector3 (0, 0, 145);
 		transform.FindChild("deductscoreparticle").gameObject.SetActive(true);
 		logiccoopRef.GetComponent<logicforcoop>().shake2 = 1.5f;
@@ -811,8 +809,7 @@ public class playercarScript : MonoBehaviour {
 			if (name=="car1" && col.rigidbody.tag == "deductscore"){
 				sfx_crash.Play();
 				col.rigidbody.gameObject.SetActive(false);
-				float _minus = 20;
-				logiccoopRef.GetComponent<logicforcoop>().decrease_Health1 (_minus);
+				logiccoopRef.GetComponent<logicforcoop>().decrease_Health1 (20);
 				gameObject.GetComponent<Rigidbody>().velocity = new Vector3 (0, 0, 145);
 				transform.FindChild("deductscoreparticle").gameObject.SetActive(true);
 				logiccoopRef.GetComponent<logicforcoop>().shake1 = 1.5f;
@@ -859,8 +856,7 @@ public class playercarScript : MonoBehaviour {
 		if (name=="car2" && col.rigidbody.tag == "deductscore"){
 				sfx_crash.Play();
 				col.rigidbody.gameObject.SetActive(false);
-				float _minus = 20;
-				logiccoopRef.GetComponent<logicforcoop>().decrease_Health2 (_minus);
+				logiccoopRef.GetComponent<logicforcoop>().decrease_Health2 (20);
 				gameObject.GetComponent<Rigidbody>().velocity = new Vector3 (0, 0, 145);
 				transform.FindChild("deductscoreparticle").gameObject.SetActive(true);
 				logiccoopRef.GetComponent<logicforcoop>().shake2 = 1.5f;
