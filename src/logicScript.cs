@@ -1402,7 +1402,7 @@ public class logicScript : MonoBehaviour
 		{
 				if (PlayerPrefs.GetInt ("NONBOOSTERADCOUNTERSTARTED") == 1) {
 						PlayerPrefs.SetInt ("NONBOOSTERADCOUNTER", (PlayerPrefs.GetInt ("NONBOOSTERADCOUNTER") + 1));
-						if (PlayerPrefs.GetInt ("NONBOOSTERADCOUNTER") == 2) {
+						if (PlayerPrefs.GetInt ("NONBOOSTERADCOUNTER") == targetSessionforAdNotBooster) {
 					
 								checkNonBoosterAdBool = true;
 								StopCountforBooster = false;
@@ -2683,7 +2683,7 @@ public class logicScript : MonoBehaviour
 				playerCarObj.GetComponent<Rigidbody>().velocity = Vector3.ClampMagnitude(playerCarObj.GetComponent<Rigidbody>().velocity, maxspeed);
 				if (!carAccelerated) {
 						// Once z speed reaches 152, the car stops using force and has its z
-						// velocity pinned to 153. Code that resets a run must clear
+						// velocity pinned to maxspeed. Code that resets a run must clear
 						// carAccelerated, or the pin applies from the first frame.
 						if (playerCarObj.GetComponent<Rigidbody>().velocity.z >= 152) {
 								carAccelerated = true;
@@ -2704,7 +2704,7 @@ public class logicScript : MonoBehaviour
 						} else {
 								// Only z is overwritten, so gravity and the sideways impulses
 								// still act on x and y.
-								playerCarObj.GetComponent<Rigidbody>().velocity = new Vector3 (playerCarObj.GetComponent<Rigidbody>().velocity.x, playerCarObj.GetComponent<Rigidbody>().velocity.y, 153);
+								playerCarObj.GetComponent<Rigidbody>().velocity = new Vector3 (playerCarObj.GetComponent<Rigidbody>().velocity.x, playerCarObj.GetComponent<Rigidbody>().velocity.y, maxspeed);
 						}
 				}
 
@@ -2713,7 +2713,7 @@ public class logicScript : MonoBehaviour
 						if (!carAccelerated) {
 								playerCarObj.GetComponent<Rigidbody>().AddForce (new Vector3 (0, 0, _speed));
 						} else {
-								playerCarObj.GetComponent<Rigidbody>().velocity = new Vector3 (playerCarObj.GetComponent<Rigidbody>().velocity.x, playerCarObj.GetComponent<Rigidbody>().velocity.y, 153);
+								playerCarObj.GetComponent<Rigidbody>().velocity = new Vector3 (playerCarObj.GetComponent<Rigidbody>().velocity.x, playerCarObj.GetComponent<Rigidbody>().velocity.y, maxspeed);
 						}
 			
 				}

@@ -265,7 +265,7 @@ public class logicforcoop : MonoBehaviour
 		// Player 2's camera is rolled half a turn so the upper half of the screen reads upright
 		// for the player across the phone. Update reapplies this roll after every LookAt, which
 		// resets it.
-		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,180);
+		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,inversecam);
 
 		Time.timeScale = 1;
 
@@ -1493,7 +1493,7 @@ public class logicforcoop : MonoBehaviour
 		player2cam.transform.LookAt (new Vector3 (player2CarObj.transform.position.x, player2CarObj.transform.position.y + 1, player2CarObj.transform.position.z + 3));
 		// LookAt above rebuilds the rotation, so the half-turn roll has to be added again every
 		// frame.
-		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,180); 
+		player2cam.transform.rotation = player2cam.transform.rotation * Quaternion.Euler(0,0,inversecam); 
 
 		if (!gameoverStatus && PlayerPrefs.GetInt ("gameMode") == 2) {
 			// When both cars share the same z, neither branch runs and highestpos keeps its
@@ -1951,7 +1951,7 @@ public class logicforcoop : MonoBehaviour
 
 
 		// Speed is capped at maxspeed1 (153 by default) in every direction. The caraccelerated
-		// flags below test z against the same 153.
+		// flags below test z against the same caps.
 		player1CarObj.transform.GetComponent<Rigidbody> ().velocity = Vector3.ClampMagnitude (player1CarObj.transform.GetComponent<Rigidbody> ().velocity, maxspeed1);
 
 		player2CarObj.transform.GetComponent<Rigidbody> ().velocity = Vector3.ClampMagnitude (player2CarObj.transform.GetComponent<Rigidbody> ().velocity, maxspeed2);
@@ -1971,13 +1971,13 @@ public class logicforcoop : MonoBehaviour
 				player1CarObj.transform.GetComponent<Rigidbody> ().AddForce (new Vector3 (0f, 0f, _speed1));
 
 				if (!caraccelerated1) {
-					if (player1CarObj.transform.GetComponent<Rigidbody> ().velocity.z >= 153) {
+					if (player1CarObj.transform.GetComponent<Rigidbody> ().velocity.z >= maxspeed1) {
 						caraccelerated1 = true;
 					}
 				}
 				player2CarObj.transform.GetComponent<Rigidbody> ().AddForce (new Vector3 (0f, 0f, _speed2));
 				if (!caraccelerated2) {
-					if (player2CarObj.transform.GetComponent<Rigidbody> ().velocity.z >= 153) {
+					if (player2CarObj.transform.GetComponent<Rigidbody> ().velocity.z >= maxspeed2) {
 						caraccelerated2 = true;
 					}
 				}

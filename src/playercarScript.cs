@@ -303,7 +303,7 @@ public class playercarScript : MonoBehaviour {
 			PlayerPrefs.SetInt("star1collect",1);
 			// A star adds a fixed 1000, no matter what coinaddup is. If it lands inside a box's
 			// pop-up window, the total on screen includes both.
-			addvalue+=1000;
+			addvalue+=_val;
 			logicRef.GetComponent<logicScript>().addStarScore (_val);
 			logicRef.GetComponent<logicScript>().addStar(1);
 			showPopupScore = true;
@@ -328,7 +328,7 @@ public class playercarScript : MonoBehaviour {
 		{
 			int _val = 1000;
 			PlayerPrefs.SetInt("star2collect",1);
-			addvalue+=1000;
+			addvalue+=_val;
 			logicRef.GetComponent<logicScript>().addStarScore (_val);
 			logicRef.GetComponent<logicScript>().addStar(1);
 			showPopupScore = true;
@@ -352,7 +352,7 @@ public class playercarScript : MonoBehaviour {
 		{
 			int _val = 1000;
 			PlayerPrefs.SetInt("star3collect",1);
-			addvalue+=1000;
+			addvalue+=_val;
 			logicRef.GetComponent<logicScript>().addStarScore (_val);
 			logicRef.GetComponent<logicScript>().addStar(1);
 			showPopupScore = true;
@@ -382,7 +382,7 @@ public class playercarScript : MonoBehaviour {
 				int _val = 100;
 				// Each player has a separate static running total, so one player's boxes never
 				// show up in the other's pop-up. The total is cleared 0.5 s after the hit.
-				addvalue1+=100;
+				addvalue1+=_val;
 				logiccoopRef.GetComponent<logicforcoop>().addScore1 (_val);
 				collectedPts1++;
 				logiccoopRef.GetComponent<logicforcoop>().increaseFillHealamt1();
@@ -403,7 +403,7 @@ public class playercarScript : MonoBehaviour {
 				collectedPts2++;
 				logiccoopRef.GetComponent<logicforcoop>().increaseFillHealamt2();
 				int _val = 100;
-				addvalue2+=100;
+				addvalue2+=_val;
 				logiccoopRef.GetComponent<logicforcoop>().addScore2 (_val);
 			transform.FindChild("boxdestroyparticle").gameObject.SetActive(true);
 			onscreenanim2(addvalue2);
