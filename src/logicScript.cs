@@ -353,7 +353,7 @@ public class logicScript : MonoBehaviour
 
 				foreach (Transform child in can_boosters.gameObject.GetComponentsInChildren<Transform>()) {
 						if (!child.CompareTag ("DontScale")) {
-								UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (1, 1, 1), 1f, newDelay);
+								UIEffects.scaleElement (child.gameObject, Vector3.zero, Vector3.one, 1f, newDelay);
 								newDelay = newDelay + .05f;
 						}
 				}
@@ -376,7 +376,7 @@ public class logicScript : MonoBehaviour
 
 						foreach (Transform child in can_objective.gameObject.GetComponentsInChildren<Transform>()) {
 								if (!child.CompareTag ("DontScale")) {
-										UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (1, 1, 1), 1f, newDelay);
+										UIEffects.scaleElement (child.gameObject, Vector3.zero, Vector3.one, 1f, newDelay);
 										newDelay = newDelay + .05f;
 								}
 						}
@@ -388,7 +388,7 @@ public class logicScript : MonoBehaviour
             
 						foreach (Transform child in can_objective.gameObject.GetComponentsInChildren<Transform>()) {
 								if (!child.CompareTag ("DontScale")) {
-										UIEffects.scaleElement (child.gameObject, Vector3.one, new Vector3 (0, 0, 0), 1f, newDelay);
+										UIEffects.scaleElement (child.gameObject, Vector3.one, Vector3.zero, 1f, newDelay);
 										newDelay = newDelay + .05f;
 								}
 						}
@@ -741,7 +741,7 @@ public class logicScript : MonoBehaviour
 				LeanTween.moveLocal (can_result.gameObject, can_result.transform.localPosition, 0f).setDelay (0f).setEase (LeanTweenType.easeOutQuad);
 				foreach (Transform child in can_result.gameObject.GetComponentsInChildren<Transform>()) {
 						if (!child.CompareTag ("DontScale")) {
-								UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (1, 1, 1), 1f, newDelay1);
+								UIEffects.scaleElement (child.gameObject, Vector3.zero, Vector3.one, 1f, newDelay1);
 								newDelay1 = newDelay1 + 0;
 
 								// The score tween runs once for each non-"DontScale" child, but
@@ -857,7 +857,7 @@ public class logicScript : MonoBehaviour
 				float newDelay = .1f;
 				foreach (Transform child in can_result.gameObject.GetComponentsInChildren<Transform>()) {
 						if (!child.CompareTag ("DontScale")) {
-								UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (0, 0, 0), 1f, newDelay);
+								UIEffects.scaleElement (child.gameObject, Vector3.zero, Vector3.zero, 1f, newDelay);
 								newDelay = newDelay + 0;
 						}
 				}
@@ -877,7 +877,7 @@ public class logicScript : MonoBehaviour
 				insideRatings = false;
 				foreach (Transform child in can_rating.gameObject.GetComponentsInChildren<Transform>()) {
 						if (!child.CompareTag ("DontScale")) {
-								UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (0, 0, 0), 1f, newDelay);
+								UIEffects.scaleElement (child.gameObject, Vector3.zero, Vector3.zero, 1f, newDelay);
 								newDelay = newDelay + 0;
 						}
 				}
@@ -959,7 +959,7 @@ public class logicScript : MonoBehaviour
 				GameObject.Find ("FreeText").gameObject.transform.localScale = Vector3.zero;
 				// The "FreeText" label is hidden, then shaken into view after 2 s.
 				LeanTween.delayedCall (2.0f, () => {
-						UIEffects.shakeElement2 (GameObject.Find ("FreeText").gameObject, new Vector3 (1.0f, 1.0f, 1.0f), 1.2f, 0.5f, true);
+						UIEffects.shakeElement2 (GameObject.Find ("FreeText").gameObject, Vector3.one, 1.2f, 0.5f, true);
 				});
 				// boostertouse rotates the offered booster. After wrapping above 2, a stored 0
 				// shows the multiplier, 1 health and 2 magnet. It is persisted so the rotation
@@ -1513,9 +1513,9 @@ public class logicScript : MonoBehaviour
 				coinMagnetRangeoncar = coinMagnetRange [currentcar];
 				coinaddup = ((int)(100 * coinMultiplieroncar));
 				hideResult ();
-				playerCarObj.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
-				playerCarObj.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
-				playerCarObj.GetComponent<Rigidbody>().velocity = new Vector3 (0, 0, 0);
+				playerCarObj.transform.localRotation = Quaternion.Euler (Vector3.zero);
+				playerCarObj.transform.rotation = Quaternion.Euler (Vector3.zero);
+				playerCarObj.GetComponent<Rigidbody>().velocity = Vector3.zero;
 				playerCarObj.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 				playerCarObj.gameObject.SetActive (true);
 				_sidespeed = 0;
@@ -1872,7 +1872,7 @@ public class logicScript : MonoBehaviour
 				LeanTween.moveLocal (can_rating.gameObject, can_rating.transform.localPosition, 0f).setDelay (0f).setEase (LeanTweenType.easeOutQuad);
 				foreach (Transform child in can_rating.gameObject.GetComponentsInChildren<Transform>()) {
 						if (!child.CompareTag ("DontScale")) {
-								UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (1, 1, 1), 1f, newDelay);
+								UIEffects.scaleElement (child.gameObject, Vector3.zero, Vector3.one, 1f, newDelay);
 								newDelay = newDelay + 0;
 						}
 				}
@@ -3139,7 +3139,7 @@ public class logicScript : MonoBehaviour
 
 				foreach (Transform child in can_boosters.gameObject.GetComponentsInChildren<Transform>()) {
 						if (!child.CompareTag ("DontScale")) {
-								UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (0, 0, 0), 1f, newDelay);
+								UIEffects.scaleElement (child.gameObject, Vector3.zero, Vector3.zero, 1f, newDelay);
 								newDelay = newDelay + .05f;
 						}
 				}
@@ -3255,7 +3255,7 @@ public class logicScript : MonoBehaviour
 
 				foreach (Transform child in can_boosters.gameObject.GetComponentsInChildren<Transform>()) {
 						if (!child.CompareTag ("DontScale")) {
-								UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (0, 0, 0), 1f, newDelay);
+								UIEffects.scaleElement (child.gameObject, Vector3.zero, Vector3.zero, 1f, newDelay);
 								newDelay = newDelay + .05f;
 						}
 				}
@@ -3654,7 +3654,7 @@ public class logicScript : MonoBehaviour
 				foreach (Transform child in can_boosters.gameObject.GetComponentsInChildren<Transform>()) {
 						if (!child.CompareTag ("DontScale")) {
 
-								UIEffects.scaleElement (child.gameObject, child.gameObject.transform.localScale, new Vector3 (0, 0, 0), 1f, newDelay);
+								UIEffects.scaleElement (child.gameObject, child.gameObject.transform.localScale, Vector3.zero, 1f, newDelay);
 								newDelay = newDelay + 0.5f;
 						}
 				}

@@ -415,7 +415,7 @@ public class logicforcoop : MonoBehaviour
 		// DontScale.
 		foreach (Transform child in can_result.gameObject.GetComponentsInChildren<Transform>()) {
 			if (!child.CompareTag ("DontScale")) {
-				UIEffects.scaleElement (child.gameObject, Vector3.zero, new Vector3 (1.0f, 1.0f, 1.0f), 1.0f, start);
+				UIEffects.scaleElement (child.gameObject, Vector3.zero, Vector3.one, 1.0f, start);
 			}
 		}
 

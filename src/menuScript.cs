@@ -1815,7 +1815,7 @@ public class menuScript : MonoBehaviour {
 		// from zero as well, unless it carries the DontScale tag.
 		foreach(Transform childElements in can_carpropbar.gameObject.GetComponentsInChildren<Transform>()) {
 			if(!childElements.CompareTag("DontScale")) {
-				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, new Vector3(1f, 1f, 1f), 1f, delayTime);
+				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, Vector3.one, 1f, delayTime);
 				delayTime = delayTime + 0.05f;
 			}
 		}
@@ -1828,7 +1828,7 @@ public class menuScript : MonoBehaviour {
 		UIEffects.scaleElement(can_bottombar.gameObject, can_bottombar.inActiveScale, can_bottombar.activeScale, 0.75f, delayTime);
 		foreach(Transform childElements in can_bottombar.gameObject.GetComponentsInChildren<Transform>()) {
 			if(!childElements.CompareTag("DontScale")) {
-				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, new Vector3(1f, 1f, 1f), 1f, delayTime);
+				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, Vector3.one, 1f, delayTime);
 				delayTime = delayTime + 0.05f;
 			}
 		}
@@ -1840,7 +1840,7 @@ public class menuScript : MonoBehaviour {
 		UIEffects.scaleElement(can_topbarLeft.gameObject, can_topbarLeft.inActiveScale, can_topbarLeft.activeScale, 0.5f, 0f);
 		foreach(Transform childElements in can_topbarLeft.gameObject.GetComponentsInChildren<Transform>()) {
 			if(!childElements.CompareTag("DontScale")) {
-				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, new Vector3(1f, 1f, 1f), 1f, delayTime);
+				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, Vector3.one, 1f, delayTime);
 				delayTime = delayTime + 0.05f;
 			}
 		}
@@ -1852,7 +1852,7 @@ public class menuScript : MonoBehaviour {
 		UIEffects.scaleElement(can_topbarRight.gameObject, can_topbarRight.inActiveScale, can_topbarRight.activeScale, 0.5f, 0f);
 		foreach(Transform childElements in can_topbarRight.gameObject.GetComponentsInChildren<Transform>()) {
 			if(!childElements.CompareTag("DontScale")) {
-				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, new Vector3(1f, 1f, 1f), 1f, delayTime);
+				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, Vector3.one, 1f, delayTime);
 				delayTime = delayTime + 0.05f;
 			}
 		}
@@ -2435,7 +2435,7 @@ public class menuScript : MonoBehaviour {
 		UIEffects.scaleElement(can_buycar.gameObject, can_buycar.inActiveScale, can_buycar.activeScale, 0.5f, 0f);
 		foreach (Transform childElements in can_buycar.gameObject.GetComponentsInChildren<Transform>()) {
 			if (!childElements.CompareTag("DontScale")) {
-				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, new Vector3(1f, 1f, 1f), 1f, _delay);
+				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, Vector3.one, 1f, _delay);
 				_delay = _delay + 0.01f;
 			}
 		}
@@ -2731,7 +2731,7 @@ public class menuScript : MonoBehaviour {
 			if (!childElements.CompareTag("DontScale")) {
 				// Both the start and end values are zero here, so the children simply shrink from
 				// wherever they are.
-				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, new Vector3(0f, 0f, 0f), 1f, _delay);
+				UIEffects.scaleElement(childElements.gameObject, Vector3.zero, Vector3.zero, 1f, _delay);
 				_delay = _delay + 0.05f;
 			}
 		}

@@ -217,7 +217,7 @@ public class playercarScript : MonoBehaviour {
 		staronscreen.gameObject.SetActive(true);
 		staronscreen.gameObject.transform.localPosition = staronscreen.gameObject.GetComponent<UITransformHandler>().inActivePosition;
 		LeanTween.moveLocal(staronscreen.gameObject,staronscreen.gameObject.GetComponent<UITransformHandler>().activePosition,0.5f).setEase(LeanTweenType.easeInOutSine).setOnComplete( () =>{
-			UIEffects.scaleElementUp(staronscreen.gameObject,new Vector3(1,1,1),1.25f,0.5f,0);
+			UIEffects.scaleElementUp(staronscreen.gameObject,Vector3.one,1.25f,0.5f,0);
 		});
 	}
 	/// <summary>
@@ -236,7 +236,7 @@ public class playercarScript : MonoBehaviour {
 	/// position, ready for the next hit.
 	/// </summary>
 	void offscreenscoreanim(){
-		scoreonscreensingle.transform.localScale = new Vector3(1,1,1);
+		scoreonscreensingle.transform.localScale = Vector3.one;
 		scoreonscreensingle.gameObject.SetActive(false);
 		scoreonscreensingle.gameObject.transform.localPosition= scoreonscreensingle.gameObject.GetComponent<UITransformHandler>().inActivePosition;
 		LeanTween.moveLocal(scoreonscreensingle.gameObject,scoreonscreensingle.gameObject.GetComponent<UITransformHandler>().inActivePosition,0.2f);
