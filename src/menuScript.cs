@@ -2555,8 +2555,7 @@ public class menuScript : MonoBehaviour {
 		// one of three groups: claimable (button active), unclaimed but not grey, and grey. So
 		// loopCount reaches allAchievements.Length, and slot i in display order is tweened to the
 		// i-th fixed position in allAchievementOrigPos. If a card could fall into no group, its
-		// slot would keep the identity value set at line 2281 and two cards could share a
-		// position.
+		// slot would keep the identity value set above and two cards could share a position.
 		for (int i = 0; i < achvmentindex.Length; i++) {
 			LeanTween.moveLocal(allAchievements[achvmentindex[i]].gameObject,allAchievementOrigPos[i],0.5f).setDelay(0.5f).setEase(LeanTweenType.easeOutBack);
 
@@ -2678,7 +2677,6 @@ public class menuScript : MonoBehaviour {
 			// event.
 			int _gramcount = 100;
 
-			// These locals are not used in the event below.
 			string _itemcode = "Weapon_102";
 			string _eventName = "carpurchased";
 			Dictionary<string, object> eventparam = new Dictionary<string, object>()	{
